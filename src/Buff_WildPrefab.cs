@@ -1,6 +1,5 @@
 using UnityEngine;
 
-using RTS;
 
 public class Buff_WildPrefab : BuffBase
 {

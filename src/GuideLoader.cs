@@ -198,7 +198,7 @@ public class GuideLoader : MonoBehaviour
             if (m_GuideNow)
             {
                 // Sends the skip to each remaining trigger before the instance is destroyed.
-                m_GuideNow.GetComponent<GuideStepModel>().SkipGuideOver();
+                m_GuideNow.GetComponent<GuideModel>().SkipGuideOver();
                 NGUITools.Destroy(m_GuideNow);
 
                 m_GuideNowPrefab = null;
@@ -455,5 +455,11 @@ public class GuideLoader : MonoBehaviour
 
     public void OnGuideFinish(GameObject go)
     {
+        // Moves on when the next stage is here; otherwise OnGetGuideNextAsset does once it arrives.
+        m_GuideFinished = true;
+        if (m_GuideNextPrefab != null)
+        {
+            InitGuideID(m_GuideID + 1);
+        }
     }
 }

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// The attributes of a selectable scene object.
+/// </summary>
+public class ObjAttribute : MonoBehaviour
+{
+}

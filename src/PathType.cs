@@ -1,0 +1,6 @@
+// How a monster goes to its target: along its linked points first, or straight.
+public enum PathType
+{
+	PT_Path,
+	PT_Direct,
+}

@@ -1,0 +1,7 @@
+namespace GameProtocol
+{
+	// A player's seat in a room, as the server describes it.
+	public class RoomPlayerInfo
+	{
+	}
+}

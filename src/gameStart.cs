@@ -1,0 +1,2 @@
+// The in-game GUI started (warGUIcentre.GameStart); warModel names the game mode.
+public delegate void gameStart(string warModel);

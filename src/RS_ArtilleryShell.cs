@@ -40,6 +40,7 @@ public class RS_ArtilleryShell : RS_SkillBase
         //自己进入
         if (m_RoleAttribute.IsMine())
         {
+            ShootVibration();
             if (warGUIFrontSight.Instance)
             {
                 warGUIFrontSight.Instance.GetSightScale(0.3f);

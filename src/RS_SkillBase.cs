@@ -59,7 +59,11 @@ public class RS_SkillBase : MonoBehaviour
 		get { return m_RSID; }
 	}
 
-	protected void Start()
+	void OnEnable()
+	{
+		Bind();
+	}
+	void Start()
 	{
 		Bind();
 	}
@@ -122,6 +126,7 @@ public class RS_SkillBase : MonoBehaviour
 	}
 	public virtual bool DoSkillExpend()
 	{
+		Bind();
 		if (!HasMP())
 		{
 			return false;
@@ -208,7 +213,7 @@ public class RS_SkillBase : MonoBehaviour
 			Invoke("IncantOver", m_IncantEndTime - Time.time);
 		}
 	}
-	protected void IncantOver()
+	void IncantOver()
 	{
 		OnIncantOk();
 		DischargeSkill();

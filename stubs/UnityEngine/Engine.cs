@@ -35,6 +35,7 @@ namespace UnityEngine
 
 		public static void Step(float dt)
 		{
+			RunDestroys();// what the host destroyed between frames ends the previous frame
 			Time.deltaTime = dt * Time.timeScale;
 			Time.s_Time += Time.deltaTime;
 			Time.s_Real += dt;

@@ -23,7 +23,7 @@ public class CloseNothingToDo : MonoBehaviour {
 		}
 		// The overlay notice goes out before parent is hidden or pooled.
 		if(isHidden){
-
+			parent.SetActive(false);
 		}else{
 			ModelPools.Destroy(parent);
 		}

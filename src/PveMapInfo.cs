@@ -220,6 +220,7 @@ public class PveMapInfo : MonoBehaviour
                 FBObject.SetActive(false);
             }
         }
+        SetSelectStatus();
         //MapSelect Event
         WindowHelper.SendNotifyEvent(LobbyEnum.LOBBY_MAP.SELECT_MAP, GameValueDefine.PVE_DIFFICULTY_MODE.NONE, map.id, starEasy, openHard, model);
         WindowHelper.SendNotifyEvent(LobbyEnum.LOBBY_MAP.SELECT_MAP, GameValueDefine.PVE_DIFFICULTY_MODE.EASY, map.id, starEasy, openHard, model);

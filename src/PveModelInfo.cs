@@ -83,7 +83,7 @@ public class PveModelInfo : AbsNode
             info.SetSelectMap(type, mapId, (int)model);
             // The difficulty sent is this panel's own model, not the map's highest unlocked
             // difficulty.
-            if(false)JALMENO.RPC.RoomAction.SendCreateRoom(mapId, (int)model,-1,-1,false,1,(int)type);
+            JALMENO.RPC.RoomAction.SendCreateRoom(mapId, (int)model,-1,-1,false,1,(int)type);
         }
     }
 
@@ -96,7 +96,7 @@ public class PveModelInfo : AbsNode
             // Instances save and create with hardIdx, which SetSelectMap copies from the map's
             // openHard.
             info.SetSelectMap(type, mapId, hardIdx);
-
+            PveFBRoomInfoset.CreateRoom(hardIdx);
         }
     }
     #endregion 事件

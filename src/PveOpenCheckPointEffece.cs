@@ -35,7 +35,7 @@ public class PveOpenCheckPointEffece : UWindowNode
         transform.localPosition = pos;
         child.SetActive(true);
         // Hides the effect a quarter second after the particle system's delay and duration end.
-        if(false)this.Invoke("PlayOver", ps.startDelay + ps.duration + 0.25f);
+        this.Invoke("PlayOver", ps.startDelay + ps.duration + 0.25f);
     }
 
     void PlayOver()

@@ -11,7 +11,7 @@ public class ThreadHelper
             action();
         });
         // Background threads never keep the process alive after the main thread exits.
-
+        t.IsBackground = true;
         t.Start();
     }
 }

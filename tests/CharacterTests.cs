@@ -13,32 +13,34 @@ public class CharacterTests
 		RoleInfo.SelfObjID = -1;
 	}
 
-	static GameObject Role(string name, Vector3 pos, PlayerCamp.playerCamp camp)
+	// A role as the game makes it: its attributes registered under a new objid (monsters are MonsterAttribute).
+	static RoleAttributeBase Role(string name, Vector3 pos, PlayerCamp.playerCamp camp)
 	{
 		GameObject go = new GameObject(name);
 		go.transform.position = pos;
 		go.AddComponent<SphereCollider>();
-		go.AddComponent<CharacterOperateDriving>();
-		RoleAttribute ra = go.AddComponent<RoleAttribute>();
-		PlayerInfo info = new PlayerInfo();
+		bool monster = camp == PlayerCamp.playerCamp.PC_Monster;
+		RoleAttributeBase ra = monster ? go.AddComponent<MonsterAttribute>() : go.AddComponent<RoleAttribute>();
+		RoleInfo info = monster ? new MonsterInfo() : new PlayerInfo();
 		info.objid = RoleInfo.AllocateRoleID();
 		info.m_Camp = camp;
 		ra.SetPlayer(info);
-		return go;
+		return ra;
 	}
 
-	// The scene of the program: the local player, patrol points and its AI companion with a default skill.
-	static AIOfCharacter Companion(Vector3 pos, RoleAttributeBase master = null)
+	// The program's scene: the local player, a patrol point and an AI companion with its default skill.
+	static AIOfCharacter Companion(RoleAttributeBase master = null)
 	{
 		new GameObject("SpawnPlayerInGroup", typeof(SpawnPlayerInGroup));
-		RoleInfo.SelfObjID = Role("Player", new Vector3(0, 0, -30), PlayerCamp.playerCamp.PC_Red).GetComponent<RoleAttribute>().m_Player.objid;
+		RoleInfo.SelfObjID = Role("Player", new Vector3(0, 0, -30), PlayerCamp.playerCamp.PC_Red).m_Player.objid;
 		PathingPoint pp = new GameObject("PathingPoint").AddComponent<PathingPoint>();
 		pp.points.Add(new GameObject("P1"));
 		pp.points[0].transform.position = new Vector3(-20, 0, 0);
-		GameObject go = Role("Companion", pos, PlayerCamp.playerCamp.PC_Red);
-		GameObject mesh = new GameObject("PlayerMesh");
-		mesh.transform.parent = go.transform;
-		new GameObject("LookAtX").transform.parent = mesh.transform;
+		GameObject go = Role("Companion", Vector3.zero, PlayerCamp.playerCamp.PC_Red).gameObject;
+		Transform mesh = new GameObject("PlayerMesh").transform;
+		mesh.parent = go.transform;
+		new GameObject("LookAtX").transform.parent = mesh;
+		go.AddComponent<CharacterOperateDriving>();
 		RS_StrongCleave skill = go.AddComponent<RS_StrongCleave>();
 		skill.m_DefaultSkill = true;
 		skill.m_ExpendMP = 5;
@@ -53,11 +55,17 @@ public class CharacterTests
 		return ai;
 	}
 
-	static RoleAttribute Enter(AIOfCharacter ai, Vector3 pos, PlayerCamp.playerCamp camp = PlayerCamp.playerCamp.PC_Monster)
+	// A role comes near: the engine's trigger event reaches the companion's sensor.
+	static RoleAttributeBase Enter(AIOfCharacter ai, Vector3 offset, PlayerCamp.playerCamp camp = PlayerCamp.playerCamp.PC_Monster)
 	{
-		GameObject e = Role("Enemy", pos, camp);
+		RoleAttributeBase e = Role("Other", ai.transform.position + offset, camp);
 		ai.gameObject.SendMessage("OnTriggerEnter", e.GetComponent<Collider>());
-		return e.GetComponent<RoleAttribute>();
+		return e;
+	}
+
+	static void Kill(RoleAttributeBase role)
+	{
+		role.OnHurtHP(1000, null, SkillHitAttribute.SHA_Physics, true, false);
 	}
 
 	static float Yaw(Vector3 from, Vector3 to)
@@ -69,16 +77,16 @@ public class CharacterTests
 	[Fact]
 	public void J8_CompanionFightsAnEnemyInItsSensorAndPatrolsAfterItsDeath()
 	{
-		AIOfCharacter ai = Companion(Vector3.zero);
+		AIOfCharacter ai = Companion();
 		Engine.Run(4.5f);
 		Assert.Equal(AIOfCharacter.Strategy.patrol, ai.CurrentDecision);
 		Assert.True(ai.transform.position.x < -1);
-		RoleAttribute enemy = Enter(ai, ai.transform.position + new Vector3(0, 0, 6));
+		RoleAttributeBase enemy = Enter(ai, new Vector3(0, 0, 6));
 		Engine.Run(5);
 		Assert.Equal(AIOfCharacter.Strategy.fighting, ai.CurrentDecision);
-		Assert.True(Yaw(ai.transform.FindChild("PlayerMesh").forward, enemy.transform.position - ai.transform.position) < 10);
-		Assert.True(ai.role.MPCur < 100);
-		enemy.OnHurtHP(1000, null, SkillHitAttribute.SHA_Physics, true, false);
+		Assert.True(Yaw(ai.transform.Find("PlayerMesh").forward, enemy.transform.position - ai.transform.position) < 10);
+		Assert.True(ai.role.MPCur < 100); // its default skill fired through RoleSkillControl
+		Kill(enemy);
 		Engine.Run(1.5f);
 		Assert.Equal(AIOfCharacter.Strategy.patrol, ai.CurrentDecision);
 		Engine.Run(7);
@@ -89,46 +97,45 @@ public class CharacterTests
 	[Fact]
 	public void J8_CompanionWithAMasterStaysAroundItAndDeathResetsItsState()
 	{
-		RoleAttributeBase master = Role("Master", new Vector3(20, 0, 0), PlayerCamp.playerCamp.PC_Red).GetComponent<RoleAttribute>();
-		AIOfCharacter ai = Companion(Vector3.zero, master);
+		RoleAttributeBase master = Role("Master", new Vector3(20, 0, 0), PlayerCamp.playerCamp.PC_Red);
+		AIOfCharacter ai = Companion(master);
 		Engine.Run(15);
 		Assert.True(Vector3.Distance(ai.transform.position, master.transform.position) <= 5.01f);
-		Enter(ai, ai.transform.position + new Vector3(3, 0, 0));
+		Enter(ai, new Vector3(3, 0, 0));
 		Engine.Run(1.1f);
 		Assert.Equal(AIOfCharacter.Strategy.fighting, ai.CurrentDecision);
-		ai.role.OnHurtHP(1000, null, SkillHitAttribute.SHA_Physics, true, false);
+		Kill(ai.role);
 		Engine.Run(1.1f);
 		Assert.Equal(AIOfCharacter.Strategy.nul, ai.CurrentDecision);
 		Assert.Empty(ai.EnemyInCollider);
 	}
 
-	// The current target is kept while it is within abandCurTargetDis (10), even with a nearer enemy.
+	// The current target is kept while within abandCurTargetDis (10), even with a nearer enemy.
 	[Theory]
 	[InlineData(8, true)]
 	[InlineData(12, false)]
 	public void J8_TargetIsKeptWhileVisibleAliveAndNear(float distance, bool kept)
 	{
-		AIOfCharacter ai = Companion(Vector3.zero);
-		RoleAttribute first = Enter(ai, new Vector3(0, 0, 5));
+		AIOfCharacter ai = Companion();
+		RoleAttributeBase first = Enter(ai, new Vector3(0, 0, 5));
 		Engine.Run(1.1f);
 		Assert.Equal(AIOfCharacter.Strategy.fighting, ai.CurrentDecision);
-		RoleAttribute near = Enter(ai, ai.transform.position + new Vector3(1, 0, 0));
+		RoleAttributeBase near = Enter(ai, new Vector3(1, 0, 0));
 		first.transform.position = ai.transform.position + new Vector3(0, 0, distance);
 		Assert.Same(kept ? first : near, ai.GetEnemy(ai.EnemyInCollider));
 	}
 
-	// Enemies 100 or farther and dead ones are not chosen; destroyed entries leave the list; friends
-	// go to FriendInCollider; a sensor exit forgets the role.
+	// Enemies 100 or farther and dead ones are not chosen, destroyed ones leave the list; friends go to
+	// FriendInCollider, and a trigger exit forgets a role.
 	[Fact]
 	public void J8_SensorListsAndEnemyChoice()
 	{
-		AIOfCharacter ai = Companion(Vector3.zero);
-		RoleAttribute far = Enter(ai, new Vector3(100, 0, 0));
-		RoleAttribute dead = Enter(ai, new Vector3(2, 0, 0));
-		dead.OnHurtHP(1000, null, SkillHitAttribute.SHA_Physics, true, false);
-		RoleAttribute gone = Enter(ai, new Vector3(3, 0, 0));
-		RoleAttribute friend = Enter(ai, new Vector3(4, 0, 0), PlayerCamp.playerCamp.PC_Red);
-		Object.Destroy(gone.gameObject);
+		AIOfCharacter ai = Companion();
+		RoleAttributeBase far = Enter(ai, new Vector3(100, 0, 0));
+		RoleAttributeBase dead = Enter(ai, new Vector3(2, 0, 0), PlayerCamp.playerCamp.PC_Blue);
+		Kill(dead);
+		Kill(Enter(ai, new Vector3(3, 0, 0)));
+		RoleAttributeBase friend = Enter(ai, new Vector3(4, 0, 0), PlayerCamp.playerCamp.PC_Red);
 		Engine.Run(2.1f);
 		Assert.Equal(AIOfCharacter.Strategy.patrol, ai.CurrentDecision);
 		Assert.Equal(new RoleAttributeBase[] { far, dead }, ai.EnemyInCollider);
@@ -145,7 +152,7 @@ public class CharacterTests
 	[InlineData(2, 3f)]
 	public void J8_SetModeIndexesTheModeArrays(int mode, float expected)
 	{
-		AIOfCharacter ai = Companion(Vector3.zero);
+		AIOfCharacter ai = Companion();
 		AutoFighting af = ai.GetComponent<AutoFighting>();
 		ai.actInterval_Mode = ai.thinkInterval_Mode = ai.combatdistance_Mode = af.attackInterval_Mode = af.rotSpeed_Mode = new float[] { 1, 2 };
 		ai.actInterval = ai.thinkInterval = ai.combatdistance = af.attackInterval = af.Rotspeed = 3;
@@ -154,17 +161,21 @@ public class CharacterTests
 		Assert.Equal(new float[] { expected, expected, expected, expected, expected }, new float[] { ai.actInterval, ai.thinkInterval, ai.combatdistance, af.attackInterval, af.Rotspeed });
 	}
 
-	static GameServer Online()
+	// Online, with an automaton that is the local player's (mine) and one that is not.
+	static GameServer Online(out GameObject mine, out GameObject remote)
 	{
 		ConfigSingle.stand_alone = false;
 		GameServer server = new GameServer();
 		Netbase.Singleton.Connect(server);
+		mine = Automaton();
+		RoleInfo.SelfObjID = mine.GetComponent<RoleAttribute>().m_Player.objid;
+		remote = Automaton();
 		return server;
 	}
 
-	static GameObject Automaton(Vector3 pos)
+	static GameObject Automaton()
 	{
-		GameObject go = Role("Automaton", pos, PlayerCamp.playerCamp.PC_Red);
+		GameObject go = Role("Automaton", Vector3.zero, PlayerCamp.playerCamp.PC_Red).gameObject;
 		new GameObject("PlayerMesh").transform.parent = go.transform;
 		go.AddComponent<CharacterController>();
 		go.AddComponent<AutomatonOperateDriving>();
@@ -174,10 +185,8 @@ public class CharacterTests
 	[Fact]
 	public void J9_OwnerSendsItsTurnAndARemoteCopyEasesToTheReceivedValues()
 	{
-		GameServer server = Online();
-		GameObject mine = Automaton(Vector3.zero);
-		RoleInfo.SelfObjID = mine.GetComponent<RoleAttribute>().m_Player.objid;
-		GameObject remote = Automaton(Vector3.zero);
+		GameObject mine, remote;
+		GameServer server = Online(out mine, out remote);
 		Engine.Step(0.02f);
 		mine.transform.rotation = Quaternion.Euler(0, -30, 0);
 		Engine.Step(0.02f);
@@ -189,16 +198,16 @@ public class CharacterTests
 		Assert.Equal(1f, remote.transform.position.x, 3);
 		Engine.Run(2);
 		Assert.Equal(10f, remote.transform.position.x, 2);
-		Assert.True(Quaternion.Angle(remote.transform.FindChild("PlayerMesh").rotation, Quaternion.Euler(0, -30, 0)) < 0.1f);
+		Assert.True(Quaternion.Angle(remote.transform.Find("PlayerMesh").rotation, Quaternion.Euler(0, -30, 0)) < 0.1f);
 		Assert.Single(server.Received);
+		Assert.Empty(Engine.Exceptions);
 	}
 
 	[Fact]
 	public void J9_TurnIsSentAtMostEvery02Seconds()
 	{
-		GameServer server = Online();
-		GameObject mine = Automaton(Vector3.zero);
-		RoleInfo.SelfObjID = mine.GetComponent<RoleAttribute>().m_Player.objid;
+		GameObject mine, remote;
+		GameServer server = Online(out mine, out remote);
 		for (int i = 1; i <= 15; i++)
 		{
 			mine.transform.rotation = Quaternion.Euler(0, i * 5, 0);
@@ -210,24 +219,24 @@ public class CharacterTests
 	[Fact]
 	public void J10_ArrowTipIsHiddenUntilShownThenFacesItsTargetHorizontally()
 	{
-		GameObject player = Role("Player", Vector3.zero, PlayerCamp.playerCamp.PC_Red);
+		RoleAttribute player = (RoleAttribute)Role("Player", Vector3.zero, PlayerCamp.playerCamp.PC_Red);
 		GameObject arrow = new GameObject("ArrowTip");
 		arrow.transform.parent = player.transform;
 		arrow.transform.localPosition = new Vector3(0, 2, 0);
-		RoleAttribute ra = player.GetComponent<RoleAttribute>();
-		ra.m_ArrowTip = arrow.AddComponent<CharacterArrowTip>();
+		player.m_ArrowTip = arrow.AddComponent<CharacterArrowTip>();
 		Engine.Step(0.02f);
 		Assert.False(arrow.activeSelf);
 		Transform target = new GameObject("Target").transform;
 		target.position = new Vector3(10, 7, 10);
-		ra.m_ArrowTip.ShowArrow(true, target);
+		player.m_ArrowTip.ShowArrow(true, target);
 		Engine.Step(0.02f);
 		Assert.True(arrow.activeSelf);
 		Assert.True(Vector3.Angle(arrow.transform.forward, new Vector3(1, 0, 1)) < 0.1f);
-		ra.m_ArrowTip.ShowArrow(true, new Vector3(-5, -3, 0));
+		player.m_ArrowTip.ShowArrow(true, new Vector3(-5, -3, 0));
 		Engine.Step(0.02f);
 		Assert.True(Vector3.Angle(arrow.transform.forward, Vector3.left) < 0.1f);
-		ra.m_ArrowTip.ShowArrow(false);
+		player.m_ArrowTip.ShowArrow(false);
 		Assert.False(arrow.activeSelf);
+		Assert.Empty(Engine.Exceptions);
 	}
 }

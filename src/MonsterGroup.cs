@@ -16,6 +16,8 @@ public class MonsterGroup
 	{
 		m_GroupID = groupId;
 		m_DifficultyMode = difficultyMode;
+		if (SpawnPlayerInGroup.Instance)
+			m_PlayerList = SpawnPlayerInGroup.Instance.m_PlayerList.FindAll(p => p.m_GroupID == groupId);
 	}
 
 	public void SetPlayerList(List<PlayerInfo> players)

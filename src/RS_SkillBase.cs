@@ -44,7 +44,7 @@ public class RS_SkillBase : MonoBehaviour
 	public bool StartSkillMark = false;
 	public bool m_MPEnough = true;//CheckSkill的结果
 
-	private RoleSkillControl m_RoleSkillControl;
+	private RoleSkillControl m_SkillControl;
 	private bool m_Enable = false;
 	private bool m_Using = false;
 	private bool m_Incanting = false;
@@ -73,10 +73,11 @@ public class RS_SkillBase : MonoBehaviour
 		{
 			m_RoleAttribute = GetComponent<RoleAttributeBase>();
 		}
-		if (!m_RoleSkillControl)
-		{
-			m_RoleSkillControl = GetComponent<RoleSkillControl>();
-		}
+	}
+	// Found on first use: a server message may come before Start, from a control added after the skill.
+	private RoleSkillControl m_RoleSkillControl
+	{
+		get { return m_SkillControl ? m_SkillControl : (m_SkillControl = GetComponent<RoleSkillControl>()); }
 	}
 	public virtual void PrintMe()
 	{

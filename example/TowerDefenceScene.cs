@@ -31,8 +31,10 @@ public class TowerDefenceScene
 		arrow.m_FirePiece = MakePiece();
 		RS_StrongCleave cleave = s.player.AddComponent<RS_StrongCleave>();
 		cleave.m_ShortCutNum = 1;
+		cleave.m_DownCreatePiece = true;
 		RS_BonusDamage bonus = s.player.AddComponent<RS_BonusDamage>();
 		bonus.m_ShortCutNum = 2;
+		bonus.m_DownCreatePiece = true;
 		s.playerSkills = s.player.AddComponent<RoleSkillControl>();
 		s.playerSkills.m_MainSkillComponent = arrow;
 		s.playerSkills.Init(new RoleSkills[] { RoleSkills.RS_ArrowShoot, RoleSkills.RS_StrongCleave, RoleSkills.RS_BonusDamage });
@@ -52,7 +54,9 @@ public class TowerDefenceScene
 		bow.m_RSID = RoleSkills.RS_ArrowShoot;
 		bow.m_DefaultSkill = true;
 		bow.m_FirePiece = arrow.m_FirePiece;
-		s.companion.AddComponent<RS_StrongCleave>().m_ShortCutNum = 1;
+		RS_StrongCleave cut = s.companion.AddComponent<RS_StrongCleave>();
+		cut.m_ShortCutNum = 1;
+		cut.m_DownCreatePiece = true;
 		RoleSkillControl rsc = s.companion.AddComponent<RoleSkillControl>();
 		rsc.m_MainSkillComponent = bow;
 		rsc.Init(new RoleSkills[] { RoleSkills.RS_ArrowShoot, RoleSkills.RS_StrongCleave });

@@ -1,5 +1,4 @@
 // Stand-in for the NGUI plug-in: UIEventListener, UIWidget, UISprite, UILabel, UITexture, UIGrid, NGUITools.
-using System.Collections.Generic;
 using UnityEngine;
 
 public class UIEventListener : MonoBehaviour
@@ -15,7 +14,6 @@ public class UIEventListener : MonoBehaviour
 	}
 	// Host: a click on this widget.
 	public void Click() { if (onClick != null) onClick(gameObject); }
-	void OnClick() { Click(); }
 }
 
 public class UIWidget : MonoBehaviour
@@ -33,35 +31,21 @@ public class UILabel : UIWidget
 	public string text = "";
 }
 
-public class UITexture : UIWidget
-{
-	public Texture mainTexture;
-}
+public class UITexture : UIWidget { }
 
 public class UIGrid : MonoBehaviour
 {
-	public enum Arrangement { Horizontal, Vertical }
-	public Arrangement arrangement = Arrangement.Horizontal;
-	public int maxPerLine;
-	public float cellWidth = 200f, cellHeight = 200f;
-	public bool sorted, hideInactive = true, repositionNow;
+	public bool repositionNow;
 
 	void Start() { Reposition(); }
 	void Update() { if (repositionNow) { repositionNow = false; Reposition(); } }
 
-	// Lays the children out in cells, row by row (or column by column), sorted by name if asked.
-	public void Reposition()
+	// Lays the active children out in one row of 200-wide cells (y is -0f, as NGUI's -cellHeight * row gives for row 0).
+	void Reposition()
 	{
-		List<Transform> list = new List<Transform>();
-		foreach (Transform t in transform) if (!hideInactive || t.gameObject.activeSelf) list.Add(t);
-		if (sorted) list.Sort((a, b) => string.CompareOrdinal(a.name, b.name));
-		int x = 0, y = 0;
-		foreach (Transform t in list)
-		{
-			float z = t.localPosition.z;
-			t.localPosition = arrangement == Arrangement.Horizontal ? new Vector3(cellWidth * x, -cellHeight * y, z) : new Vector3(cellWidth * y, -cellHeight * x, z);
-			if (++x >= maxPerLine && maxPerLine > 0) { x = 0; ++y; }
-		}
+		int x = 0;
+		foreach (Transform t in transform)
+			if (t.gameObject.activeSelf) t.localPosition = new Vector3(200f * x++, -0f, t.localPosition.z);
 	}
 }
 
@@ -83,9 +67,7 @@ public static class NGUITools
 			t.localPosition = Vector3.zero;
 			t.localRotation = Quaternion.identity;
 			t.localScale = Vector3.one;
-			go.layer = parent.layer;
 		}
 		return go;
 	}
-	public static void SetActive(GameObject go, bool state) { if (go) go.SetActive(state); }
 }

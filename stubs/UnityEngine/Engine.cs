@@ -8,12 +8,9 @@ namespace UnityEngine
 {
 	public static class Time
 	{
-		internal static double s_Time, s_Real;
+		internal static double s_Time;
 		public static float time { get { return (float)s_Time; } }
 		public static float deltaTime { get; internal set; }
-		public static float timeScale { get; set; } = 1f;
-		public static float fixedDeltaTime { get; set; } = 0.02f;
-		public static float realtimeSinceStartup { get { return (float)s_Real; } }
 		public static int frameCount { get; internal set; }
 	}
 
@@ -21,7 +18,7 @@ namespace UnityEngine
 	public static class Engine
 	{
 		const double Eps = 1e-5;
-		class Invocation { public MonoBehaviour target; public string method; public double due; public float repeat; }
+		class Invocation { public MonoBehaviour target; public string method; public double due; }
 
 		internal static List<GameObject> s_GameObjects = new List<GameObject>();
 		internal static List<MonoBehaviour> s_Behaviours = new List<MonoBehaviour>();
@@ -29,16 +26,14 @@ namespace UnityEngine
 		static List<Coroutine> s_Coroutines = new List<Coroutine>();
 		static List<KeyValuePair<Object, double>> s_Destroys = new List<KeyValuePair<Object, double>>();
 		static Dictionary<(Type, string, bool), MethodInfo> s_Methods = new Dictionary<(Type, string, bool), MethodInfo>();
-		static double s_FixedTime;
 		// Exceptions thrown by game code called from the engine (Unity logs them and goes on).
 		public static List<Exception> Exceptions = new List<Exception>();
 
 		public static void Step(float dt)
 		{
 			RunDestroys();// what the host destroyed between frames ends the previous frame
-			Time.deltaTime = dt * Time.timeScale;
+			Time.deltaTime = dt;
 			Time.s_Time += Time.deltaTime;
-			Time.s_Real += dt;
 			Time.frameCount++;
 			Input.NextFrame();
 			WWW.Tick();
@@ -48,11 +43,6 @@ namespace UnityEngine
 				foreach (MonoBehaviour mb in s_Behaviours.ToArray())
 					if (!mb.m_Started && mb.m_OnEnabled && !mb.m_Destroyed) { mb.m_Started = true; any = true; Send(mb, "Start", null, false); }
 				if (!any) break;
-			}
-			while (s_FixedTime + Time.fixedDeltaTime <= Time.s_Time + Eps)
-			{
-				s_FixedTime += Time.fixedDeltaTime;
-				Call("FixedUpdate");
 			}
 			Call("Update");
 			RunInvokes();
@@ -74,14 +64,12 @@ namespace UnityEngine
 			}
 			s_GameObjects.Clear(); s_Behaviours.Clear(); s_Invokes.Clear(); s_Coroutines.Clear(); s_Destroys.Clear();
 			Exceptions.Clear();
-			Time.s_Time = Time.s_Real = s_FixedTime = 0;
-			Time.deltaTime = 0; Time.frameCount = 0; Time.timeScale = 1f; Time.fixedDeltaTime = 0.02f;
+			Time.s_Time = 0;
+			Time.deltaTime = 0; Time.frameCount = 0;
 			PlayerPrefs.DeleteAll();
 			Input.Reset();
 			AssetBundle.s_Registered.Clear();
 			WWW.s_Pending.Clear();
-			Resources.s_Registered.Clear();
-			Application.Reset();
 			Random.seed = Random.DefaultSeed;
 		}
 		// Host: turns a GameObject into a prefab asset (out of the scene: no Awake/Update, not found by Find);
@@ -137,7 +125,7 @@ namespace UnityEngine
 			{
 				object r = m.Invoke(mb, m.GetParameters().Length == 1 ? new object[] { arg } : null);
 				IEnumerator routine = r as IEnumerator;
-				if (routine != null) StartCoroutine(mb, routine, null);
+				if (routine != null) StartCoroutine(mb, routine);
 			}
 			catch (Exception e) { Report(e); }
 		}
@@ -149,9 +137,6 @@ namespace UnityEngine
 				Debug.LogError("AddComponent failed: " + type);
 				return null;
 			}
-			foreach (RequireComponent rc in type.GetCustomAttributes(typeof(RequireComponent), true))
-				foreach (Type req in new Type[] { rc.m_Type0, rc.m_Type1, rc.m_Type2 })
-					if (req != null && go.GetComponent(req) == null) Add(go, req);
 			Component c = (Component)Activator.CreateInstance(type, true);
 			c.m_GameObject = go;
 			go.m_Components.Add(c);
@@ -259,13 +244,12 @@ namespace UnityEngine
 		}
 
 		// ---- Invoke ----
-		internal static void AddInvoke(MonoBehaviour mb, string method, float time, float repeat)
+		internal static void AddInvoke(MonoBehaviour mb, string method, float time)
 		{
 			if (mb.m_Destroyed) return;
-			s_Invokes.Add(new Invocation { target = mb, method = method, due = Time.s_Time + time, repeat = repeat });
+			s_Invokes.Add(new Invocation { target = mb, method = method, due = Time.s_Time + time });
 		}
 		internal static void CancelInvoke(MonoBehaviour mb, string method) { s_Invokes.RemoveAll(i => i.target == mb && (method == null || i.method == method)); }
-		internal static bool IsInvoking(MonoBehaviour mb, string method) { return s_Invokes.Exists(i => i.target == mb && (method == null || i.method == method)); }
 		static void RunInvokes()
 		{
 			List<Invocation> due = s_Invokes.FindAll(i => i.due <= Time.s_Time + Eps);
@@ -274,8 +258,7 @@ namespace UnityEngine
 			{
 				if (!s_Invokes.Contains(i)) continue;
 				if (i.target.m_Destroyed) { s_Invokes.Remove(i); continue; }
-				if (i.repeat < 0) s_Invokes.Remove(i);
-				else i.due = Math.Max(i.due + i.repeat, Time.s_Time + (i.repeat > 0 ? 0 : 1e-9));
+				s_Invokes.Remove(i);
 				MethodInfo m = FindMethod(i.target.GetType(), i.method, false);
 				if (m == null || m.GetParameters().Length != 0) { Debug.LogError("Trying to Invoke method: " + i.target.GetType().Name + "." + i.method + " couldn't be called."); continue; }
 				Send(i.target, i.method, null, false);
@@ -283,7 +266,7 @@ namespace UnityEngine
 		}
 
 		// ---- Coroutines ----
-		internal static Coroutine StartCoroutine(MonoBehaviour mb, IEnumerator routine, string method)
+		internal static Coroutine StartCoroutine(MonoBehaviour mb, IEnumerator routine)
 		{
 			if (routine == null) return null;
 			if (!mb.m_GameObject.activeInHierarchy || mb.m_Destroyed)
@@ -291,7 +274,7 @@ namespace UnityEngine
 				Debug.LogError("Coroutine couldn't be started because the the game object '" + mb.name + "' is inactive!");
 				return null;
 			}
-			Coroutine c = new Coroutine { m_Owner = mb, m_Root = routine, m_Method = method };
+			Coroutine c = new Coroutine { m_Owner = mb };
 			c.m_Stack.Push(routine);
 			mb.m_Coroutines.Add(c);
 			s_Coroutines.Add(c);
@@ -370,7 +353,6 @@ namespace UnityEngine
 			GameObject go = new GameObject(src.name);
 			go.m_ActiveSelf = src.m_ActiveSelf;
 			go.tag = src.tag;
-			go.layer = src.layer;
 			Transform t = go.transform, st = src.transform;
 			map[src] = go;
 			map[st] = t;

@@ -4,24 +4,19 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-	public class WWW : IDisposable
+	public class WWW
 	{
 		internal static List<WWW> s_Pending = new List<WWW>();
 		public string url { get; private set; }
 		public bool isDone { get; private set; }
 		public string error { get; private set; }
 		public AssetBundle assetBundle { get; private set; }
-		public string text { get { return ""; } }
-		public byte[] bytes { get { return new byte[0]; } }
-		public float progress { get { return isDone ? 1f : 0f; } }
 
 		public WWW(string url)
 		{
 			this.url = url;
 			s_Pending.Add(this);
 		}
-		public static WWW LoadFromCacheOrDownload(string url, int version) { return new WWW(url); }
-		public void Dispose() { }
 
 		// Completes the downloads started before this frame: a url ending with a registered name (query ignored) gives its bundle.
 		internal static void Tick()
@@ -47,8 +42,6 @@ namespace UnityEngine
 	{
 		internal static Dictionary<string, Object> s_Registered = new Dictionary<string, Object>();
 		public Object mainAsset { get; internal set; }
-		public Object Load(string name) { return mainAsset != null && (name == mainAsset.name || name == this.name) ? mainAsset : null; }
-		public Object Load(string name, Type type) { Object o = Load(name); return type.IsInstanceOfType(o) ? o : null; }
 		// The registered asset is the host's and stays alive after Unload.
 		public void Unload(bool unloadAllLoadedObjects) { mainAsset = null; m_Destroyed = true; }
 

@@ -1,13 +1,9 @@
-using System;
 using System.Collections.Generic;
-using System.IO;
-using System.Text.Json;
 
 // The maps table (Data/maps.json), one list for each game type.
 public class MapInfoHelper
 {
-	static Dictionary<string, List<MapInfo>> ms_Maps = JsonSerializer.Deserialize<Dictionary<string, List<MapInfo>>>(
-		File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "Data", "maps.json")), new JsonSerializerOptions { IncludeFields = true });
+	static Dictionary<string, List<MapInfo>> ms_Maps = DataFile.Load<Dictionary<string, List<MapInfo>>>("maps.json");
 
 	public static List<MapInfo> GetMapInfoList(GameValueDefine.PVP_PVE type)
 	{

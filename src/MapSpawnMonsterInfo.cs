@@ -1,8 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
-using System.Text.Json;
-using System.Text.Json.Serialization;
 using GameProtocol;
 
 // A map's waves (Data/MapSpawnMonster.json): for each difficulty (EASY, NORMAL, HARD) its waves, each a list of entries.
@@ -13,10 +10,7 @@ public class MapSpawnMonsterInfo
 
 	public static MapSpawnMonsterInfo Load(int mapId)
 	{
-		JsonSerializerOptions options = new JsonSerializerOptions { IncludeFields = true };
-		options.Converters.Add(new JsonStringEnumConverter());
-		List<MapSpawnMonsterInfo> maps = JsonSerializer.Deserialize<List<MapSpawnMonsterInfo>>(
-			File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "Data", "MapSpawnMonster.json")), options);
+		List<MapSpawnMonsterInfo> maps = DataFile.Load<List<MapSpawnMonsterInfo>>("MapSpawnMonster.json");
 		MapSpawnMonsterInfo map = maps.Find(m => m.MapID == mapId);
 		if (map == null)
 		{

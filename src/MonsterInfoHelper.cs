@@ -1,8 +1,4 @@
-using System;
 using System.Collections.Generic;
-using System.IO;
-using System.Text.Json;
-using System.Text.Json.Serialization;
 
 namespace Protocol
 {
@@ -15,10 +11,7 @@ namespace Protocol
 		{
 			if (ms_Items == null)
 			{
-				JsonSerializerOptions options = new JsonSerializerOptions { IncludeFields = true };
-				options.Converters.Add(new JsonStringEnumConverter());
-				ms_Items = JsonSerializer.Deserialize<List<MonsterItem>>(
-					File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "Data", "MonsterItem.json")), options);
+				ms_Items = DataFile.Load<List<MonsterItem>>("MonsterItem.json");
 			}
 			return ms_Items.Find(item => item.id == id);
 		}

@@ -44,6 +44,12 @@ public class MonsterAttribute : RoleAttributeBase
 	public void OnCorssTargetPosition()
 	{
 		m_Crossed = true;
+		Invoke("OnCrossSpent", 0f);
+	}
+
+	// Spent on the next frame, once the guard has paid for the crossing.
+	void OnCrossSpent()
+	{
 		OnHurtHP(HPCur, null, StaticData.SkillHitAttribute.SHA_Nature, true, false);
 	}
 

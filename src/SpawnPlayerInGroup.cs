@@ -158,12 +158,14 @@ public class SpawnPlayerInGroup : MonoBehaviour
 			spawn.PlayerDisconnected(player);
 	}
 
-	// All waves are beaten: the result goes to the server, or shows here in stand-alone mode.
+	// All waves are over: the result goes to the server, or shows here once in stand-alone mode (0 while the guard stands, 1 at 0).
 	public void SendGameOver(int guardHP, int crystal, string killedMonsterIDs)
 	{
 		if (ConfigSingle.stand_alone)
 		{
-			warGUIcentre.Instance.PveGameOver(0, guardHP, crystal, 0, 0, 0, 0, 0, 0, 0f,
+			if (warGUIcentre.Instance.m_GameOver)
+				return;
+			warGUIcentre.Instance.PveGameOver(guardHP > 0 ? 0 : 1, guardHP, crystal, 0, 0, 0, 0, 0, 0, 0f,
 				0, 0, 0f, Netbase.Singleton.m_MapID, (int)MonsterSpawnTF.m_DifficultyMode, 0, 0, killedMonsterIDs);
 		}
 		else

@@ -19,9 +19,12 @@ public class warGUIcentre : MonoBehaviour
 	public int m_GameOverResult;//0 过关, 1 失败
 	public string m_KilledMonsterIDs = "";
 
+	// The GUI's objects, inactive ones included, go into warGUI.GuiObj by name.
 	void Awake()
 	{
 		Instance = this;
+		foreach (Transform t in GetComponentsInChildren<Transform>(true))
+			warGUI.GuiObj[t.name] = t.gameObject;
 	}
 
 	// The game's GUI starts; listeners hear the game mode.

@@ -14,7 +14,6 @@ public class GuideTests
 	{
 		Engine.Reset();
 		ConfigSingle.stand_alone = true;
-		warGUI.GuiObj.Clear();
 		MonsterTargetPosition.insts.Clear();
 		MonsterSpawn.Instances.Clear();
 		UserDataHelper.GetPrivateUserData().guideId = 0;
@@ -150,11 +149,14 @@ public class GuideTests
 		Assert.Equal("T12(Clone)", TaskStage(0, Task(2, TS.TIS_Complete), Task(5, TS.TIS_Active), Task(7, TS.TIS_Reverted)));
 	}
 
-	static GameObject Gui(string key, bool active = false)
+	GameObject gui;
+
+	// A named panel under the GUI object.
+	GameObject Gui(string key, bool active = false)
 	{
 		GameObject g = new GameObject(key);
 		g.SetActive(active);
-		warGUI.GuiObj[key] = g;
+		g.transform.parent = gui.transform;
 		return g;
 	}
 
@@ -174,11 +176,13 @@ public class GuideTests
 		return ra;
 	}
 
-	// The game scene the steps listen to: spawn group, GUI centre, race panel, hints, PvP panel, guard area, local player.
+	// The game scene the steps listen to: spawn group, GUI object with its centre and named panels, race panel, PvP panel, guard area, local player.
 	void Scene()
 	{
 		new GameObject("SpawnPlayerInGroup").AddComponent<SpawnPlayerInGroup>();
-		new GameObject("warGUIcentre").AddComponent<warGUIcentre>();
+		gui = new GameObject("GUI");
+		gui.SetActive(false);
+		gui.AddComponent<warGUIcentre>();
 		new GameObject("warGUIraceSelect").AddComponent<warGUIraceSelect>();
 		Gui("HintManage", true).AddComponent<HintManage>();
 		foreach (string k in new string[] { "Hint_Key_G", "Hint_Key_C", "Hint_Ctr", "GUI_Race" })
@@ -197,6 +201,7 @@ public class GuideTests
 		warPveTrapWin tw = g.AddComponent<warPveTrapWin>();
 		tw.m_monsterIcons = new UISprite[0];
 		tw.m_trapIcons = new UISprite[] { g.AddComponent<UISprite>() };
+		gui.SetActive(true);
 		g = new GameObject("warGUImask");
 		g.AddComponent<warGUImask>().hintText = g.AddComponent<UILabel>();
 		g = new GameObject("warGUIPvpTc");

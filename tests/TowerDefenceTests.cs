@@ -129,24 +129,77 @@ public class TowerDefenceTests : IDisposable
 		Assert.Equal(90, warGUIcentre.Instance._watchmenHpCurValue);
 		Assert.Equal(90, warGUIPveTc.Instance.m_defendSchedule.m_GuardHP);
 		warGUIcentre.Instance._watchmenHpCurValue = 5;
+		string log = Logged(() =>
+		{
+			m_Scene.guard.SendMessage("OnTriggerEnter", ms[1].collider);
+			m_Scene.guard.GetComponent<MonsterTargetPosition>().UpdateGuardHP(0, 100);
+		});
+		// 0 is reached by the crossing; a later update does not end the game again
+		Assert.Equal(2, log.Split("PveGameOver result 1").Length);
+		Assert.Equal(2, log.Split("LogBattleFailed").Length);
+		Assert.Equal(0, warGUIcentre.Instance._watchmenHpCurValue);
+		m_Scene.Run(0.02f);
+		Assert.Empty(Monsters());
+	}
+
+	// The game's log while the action runs.
+	static string Logged(Action action)
+	{
 		TextWriter stdout = Console.Out;
 		StringWriter log = new StringWriter();
 		Console.SetOut(log);
 		try
 		{
-			m_Scene.guard.SendMessage("OnTriggerEnter", ms[1].collider);
-			m_Scene.guard.GetComponent<MonsterTargetPosition>().UpdateGuardHP(0, 100);
+			action();
 		}
 		finally
 		{
 			Console.SetOut(stdout);
 		}
-		// 0 is reached by the crossing; a later update does not end the game again
-		Assert.Equal(2, log.ToString().Split("PveGameOver result 1").Length);
-		Assert.Equal(2, log.ToString().Split("LogBattleFailed").Length);
-		Assert.Equal(0, warGUIcentre.Instance._watchmenHpCurValue);
-		m_Scene.Run(0.02f);
+		return log.ToString();
+	}
+
+	// Through the first wave to the last wave's monsters.
+	MonsterAttribute[] LastWave()
+	{
+		Start();
+		PressG();
+		m_Scene.Run(12.1f);
+		KillAll();
+		m_Scene.Run(12.5f);
+		return Monsters();
+	}
+
+	[Fact]
+	public void LastMonsterCrossing_EndsTheGameOnce_WithTheGuardHpAfterTheCrossing()
+	{
+		MonsterAttribute[] ms = LastWave();
+		ms[0].OnHurtHP(10000, null, SkillHitAttribute.SHA_Nature, true, false);
+		string log = Logged(() =>
+		{
+			m_Scene.guard.SendMessage("OnTriggerEnter", ms[1].collider);
+			m_Scene.Run(0.1f);
+		});
+		Assert.Equal(2, log.Split("PveGameOver").Length);
+		Assert.Contains("PveGameOver result 0 guard 90 ", log);
+		Assert.Equal("1,2,1", warGUIcentre.Instance.m_KilledMonsterIDs);
+	}
+
+	[Fact]
+	public void GuardAtZero_EndsTheGameAsALoss_LaterDeathsAndCrossingsAddNone()
+	{
+		MonsterAttribute[] ms = LastWave();
+		warGUIcentre.Instance._watchmenHpCurValue = 5;
+		string log = Logged(() =>
+		{
+			m_Scene.guard.SendMessage("OnTriggerEnter", ms[0].collider);
+			m_Scene.Run(0.1f);
+			m_Scene.guard.SendMessage("OnTriggerEnter", ms[1].collider);
+			m_Scene.Run(0.1f);
+		});
 		Assert.Empty(Monsters());
+		Assert.Equal(2, log.Split("PveGameOver").Length);
+		Assert.Equal(1, warGUIcentre.Instance.m_GameOverResult);
 	}
 
 	[Fact]

@@ -116,6 +116,7 @@ public class AIOfCharacter : UnityEngine.MonoBehaviour
                 {
                     Initialize();
                     curTarget = null;
+                    m_af.SetTarget(null);
                 }
                 yield return new WaitForSeconds(thinkInterval);
                 continue;
@@ -128,14 +129,9 @@ public class AIOfCharacter : UnityEngine.MonoBehaviour
             }
             else
             {
-                // ExecutiveDecisions runs again only when CheckEnemy changed the decision, so a
-                // running strategy coroutine is not started twice.
-                Strategy oldStrategy = CurrentDecision;
+                // A decision changed by CheckEnemy is executed by SetMessage, so a strategy
+                // coroutine is not started twice.
                 CheckEnemy();
-                if(oldStrategy != CurrentDecision)
-                {
-                    ExecutiveDecisions();
-                }
             }
         }     
     }
@@ -157,7 +153,10 @@ public class AIOfCharacter : UnityEngine.MonoBehaviour
             return;
         }else
         {
-            if(curTarget == null)
+            // The new target is in place before SetMessage starts the strategy it chooses.
+            RoleAttributeBase lastTarget = curTarget;
+            curTarget = target;
+            if(lastTarget == null)
             {
                 SetMessage(Strategy.fighting, 10);
             }
@@ -166,7 +165,8 @@ public class AIOfCharacter : UnityEngine.MonoBehaviour
                 SetMessage(Strategy.fighting, -10);
             }
         }
-        curTarget = target;
+        // AutoFighting follows a lost or switched target too.
+        m_af.SetTarget(curTarget);
     }
 
 

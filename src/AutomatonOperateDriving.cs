@@ -53,17 +53,19 @@ public class AutomatonOperateDriving : MonoBehaviour
     }
 
     Quaternion LastRoation = Quaternion.identity;
+    Vector3 LastPosition;
     //每自动的时候的同步
     void Update()
     {
         if (Ra.RobotIsMine())
         {
-            if (LastRoation != transform.rotation)
+            // A move without a turn is sent too, since the message carries the position.
+            if (LastRoation != transform.rotation || LastPosition != transform.position)
             {
                 if (!m_IsSendTurn)
                 {
                     m_IsSendTurn = true; ;
-                    // Sends at most once every 0.2 seconds while the rotation keeps changing.
+                    // Sends at most once every 0.2 seconds while the rotation or position keeps changing.
                     Invoke("ResetSendTurn", 0.2f);
                     if (PlayerMesh != null)
                     {
@@ -79,13 +81,16 @@ public class AutomatonOperateDriving : MonoBehaviour
                             value = -Quaternion.Angle(PlayerMesh.transform.rotation, Quaternion.identity);
                         }
                         this.RPC("RPC_OnDirectionInputChanged", RPCMode.Others, (int)(value * 10000), transform.position, transform.rotation);
+                        // Only what was sent counts as handled, so a change during the wait goes
+                        // out after it.
+                        LastRoation = transform.rotation;
+                        LastPosition = transform.position;
                     }
                     else
                     {
                         PlayerMesh = transform.FindChild("PlayerMesh");
                     }
                 }
-                LastRoation = transform.rotation;
             }
         }
         else

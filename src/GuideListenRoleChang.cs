@@ -16,8 +16,8 @@ public class GuideListenRoleChang : GuideTrigger
     {
         base.StartTrigger(model);
         SpawnPlayerInGroup.Instance.OnStartSpawnMonster += new SpawnPlayerInGroup.EventStartSpawnMonster(OnStartSpawnMonster);
-        // Two handlers on one event: OnStartSpawnMonster stays subscribed, while StartmonyShow
-        // removes itself after the money hint hides.
+        // Two handlers on one event: OnStartSpawnMonster stays subscribed until the step ends,
+        // while StartmonyShow removes itself after the money hint hides.
         SpawnPlayerInGroup.Instance.OnStartSpawnMonster += new SpawnPlayerInGroup.EventStartSpawnMonster(StartmonyShow);
     }
 
@@ -43,8 +43,8 @@ public class GuideListenRoleChang : GuideTrigger
 
         warGUI.GuiObj["Hint_Key_G"].SetActive(false);
 
-        // Added on every spawn start and never removed here, so several spawns leave several
-        // next-wave handlers.
+        // Removed before it is added, so several spawns leave one next-wave handler.
+        SpawnPlayerInGroup.Instance.OnNoticeSpawnNextWave -= new SpawnPlayerInGroup.EventNoticeSpawnNextWave(OnNoticeSpawnNextWave);
         SpawnPlayerInGroup.Instance.OnNoticeSpawnNextWave += new SpawnPlayerInGroup.EventNoticeSpawnNextWave(OnNoticeSpawnNextWave);
     }
 
@@ -72,10 +72,15 @@ public class GuideListenRoleChang : GuideTrigger
 
     void hintcKey(RoleAttributeBase role)
     {
+        // Only the local player's role entering the area moves on, as in the other guard-area steps.
+        if (SpawnPlayerInGroup.Instance.GetLocalPlayerInfo() == null || role != SpawnPlayerInGroup.Instance.GetLocalPlayerInfo().m_RoleAttribute)
+        {
+            return;
+        }
+
         // Swaps the wave hint for the C key hint and waits for the role panel to close.
         HintManage.Instance.AddHintOther(HintManage.warGuiHint.PicTextHint, false, 0);
 
-        // Any role entering the area moves on; unlike other steps there is no local player check.
         warGUIraceSelect.Instance.closeEvent += new closeEvents(roleSelvect);
         HintManage.Instance.AddHintOther(HintManage.warGuiHint.KeyCHint, true, 0);
 
@@ -84,8 +89,11 @@ public class GuideListenRoleChang : GuideTrigger
 
     void roleSelvect(int Num)
     {
-        // Unsubscribes first so only one close finishes the step.
+        // Unsubscribes first so only one close finishes the step, and later waves no longer
+        // reach it.
         warGUIraceSelect.Instance.closeEvent -= new closeEvents(roleSelvect);
+        SpawnPlayerInGroup.Instance.OnStartSpawnMonster -= new SpawnPlayerInGroup.EventStartSpawnMonster(OnStartSpawnMonster);
+        SpawnPlayerInGroup.Instance.OnNoticeSpawnNextWave -= new SpawnPlayerInGroup.EventNoticeSpawnNextWave(OnNoticeSpawnNextWave);
         Debug.Log("++++++++++++++++++++++++++++++++++ role select ko");
         try
         {

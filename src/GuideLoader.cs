@@ -113,7 +113,8 @@ public class GuideLoader : MonoBehaviour
                 Debug.Log("come to load GuidePrefabs name is " + m_GuidePrefabsNames[id].ToLower());
                 WWW www = BundleLoad.GetAssetBundle(m_GuideSubPath + m_GuidePrefabsNames[id].ToLower() + "_prefab.unity3d", ServerConfig.Instance.version, false);
                 // The current stage is not ready yet; OnGetGuideNowAsset calls StartGuide once the
-                // bundle arrives.
+                // bundle arrives. Until then no earlier stage's prefab is current.
+                m_GuideNowPrefab = null;
                 StartCoroutine(OnGetGuideNowAsset(www));
 
                 if (m_GuidePrefabsNames.Length > (id + 1))
@@ -377,11 +378,12 @@ public class GuideLoader : MonoBehaviour
     }
 
     /// <summary>
-    /// Drops both prefabs and the instance, then queues the new id; loading happens on the next
-    /// Update.
+    /// Drops both prefabs, the loads still under way and the instance, then queues the new id;
+    /// loading happens on the next Update.
     /// </summary>
     void ResetGuide(int guideID)
     {
+        StopAllCoroutines();
         m_GuideNextPrefab = null;
         m_GuideNowPrefab = null;
 

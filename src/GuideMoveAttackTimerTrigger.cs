@@ -26,10 +26,17 @@ public class GuideMoveAttackTimerTrigger : GuideTimerTrigger
         }
         else
         {
-            // Cancels any pending retry first so retries never stack; it tries again each second,
-            // going through Invoke without a model.
-            CancelInvoke("StartTrigger");
-            Invoke("StartTrigger", 1);
+            // Cancels any pending retry first so retries never stack; it tries again each second
+            // with the same model.
+            m_RetryModel = model;
+            CancelInvoke("RetryStartTrigger");
+            Invoke("RetryStartTrigger", 1);
         }
+    }
+
+    GuideModel m_RetryModel;
+    void RetryStartTrigger()
+    {
+        StartTrigger(m_RetryModel);
     }
 }

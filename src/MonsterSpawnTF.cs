@@ -56,8 +56,7 @@ public class MonsterSpawnTF : MonsterSpawn {
 	}
 	/// <summary>
 	/// Collects the distinct m_MonsterPrefabID values in prefab order. Prefabs without a
-	/// MonsterAttribute are skipped. On the first repeated ID the loop stops, so any IDs after the
-	/// first duplicate are never added.
+	/// MonsterAttribute and repeated IDs are skipped.
 	/// </summary>
 	public ArrayList MonsterIdList()
 	{
@@ -70,7 +69,7 @@ public class MonsterSpawnTF : MonsterSpawn {
 			{
                 if(ret.Contains((int)m_MonsterAttribute.m_MonsterPrefabID))
                 {
-                    break;
+                    continue;
                 }
                 ret.Add((int)m_MonsterAttribute.m_MonsterPrefabID);
 				

@@ -258,7 +258,7 @@ public class MonsterTargetPosition : MonoBehaviour {
 							warGUIStarting.Instance._switchHeroSelectButton(true);
 						}
 					}
-					else if(warGUIStarting.Instance)
+					else if(roleAttribute.IsMine() && warGUIStarting.Instance)
 					{
 						warGUIStarting.Instance._switchHeroSelectButton(false);
 					}

@@ -223,9 +223,9 @@ public class PveModelInfo : AbsNode
         // openHard 1 opens NONE, EASY and NORMAL only if those map to 0 and 1.
         bool status = (model <= (GameValueDefine.PVE_DIFFICULTY_MODE)openHard);
         // Which button set is shown depends on fb being active, which was set from pvppve just
-        // above.
-        SetActiveStatus(fb.activeSelf ? fbOpen : towerOpen, status);
-        SetActiveStatus(fb.activeSelf ? fbClose : towerClose, !status);
+        // above; a panel without fb shows the tower set.
+        SetActiveStatus((fb && fb.activeSelf) ? fbOpen : towerOpen, status);
+        SetActiveStatus((fb && fb.activeSelf) ? fbClose : towerClose, !status);
 
         OneKeyTrapData.SetOneKeyTrapData(mapId);
     }

@@ -15,9 +15,9 @@ public class RS_Chakra : RS_SkillBase {
         buffcdTime = 3.0f;
     }
     void CreatePieceRotation() {
-        // Integer division: 60/4 gives a 15-degree step. Unlike the other fan skill, a zero count
+        // 60/4 gives a 15-degree step, 60/7 about 8.57. Unlike the other fan skill, a zero count
         // throws here uncaught.
-        m_Rotation = m_FanShapeDegree / m_ArrowNum;
+        m_Rotation = (float)((decimal)m_FanShapeDegree / m_ArrowNum);
     }
 
     public override void OnCreateFirePiece(Vector3 pos, Quaternion rot, int pieceID, int targetRoleID) {
@@ -49,9 +49,9 @@ public class RS_Chakra : RS_SkillBase {
                 // Sized once. Later casts reuse this array.
                 m_FirePieceInsArray = new FirePiece[m_ArrowNum];
             }
-            // Centres the fan: with 4 arrows the offset is 1.25, giving steps of -1.25, -0.25,
-            // 0.75 and 1.75 times 15 degrees. The result is centred only for some counts.
-            float angle = (m_ArrowNum + 1) / 4f;
+            // Centres the fan: with 4 arrows the offset is 1.5, giving steps of -1.5, -0.5, 0.5
+            // and 1.5 times 15 degrees.
+            float angle = (m_ArrowNum - 1) / 2f;
             for (int i = 0; i < m_ArrowNum; i++) {
                 // Uses a real Euler yaw offset around the aim rotation.
                 Quaternion temp_rot = Quaternion.Euler(rot.eulerAngles.x, rot.eulerAngles.y + (i - angle) * m_Rotation, rot.eulerAngles.z);

@@ -20,10 +20,9 @@ public class RS_StrongArrowsShot : RS_SkillBase {
     }
     void CreatePieceRotation() {
         try {
-            // Integer division: with 60 degrees and 7 arrows the spacing is 8, not 8.57. A zero
-            // arrow count throws DivideByZeroException, which the catch turns into a log and
-            // leaves the spacing at 0.
-            m_Rotation = m_FanShapeDegree / m_ArrowNum;
+            // With 60 degrees and 7 arrows the spacing is about 8.57. A zero arrow count throws
+            // DivideByZeroException, which the catch turns into a log and leaves the spacing at 0.
+            m_Rotation = (float)((decimal)m_FanShapeDegree / m_ArrowNum);
 
         }
         catch {
@@ -73,14 +72,14 @@ public class RS_StrongArrowsShot : RS_SkillBase {
             }
             for (int i = 0; i < m_ArrowNum; i++) {
                 m_FirePieceInsArray[i] = Instantiate(m_FirePiece, pos, rot) as FirePiece;
-                // An even count splits into left and right pairs with no centre arrow. For
-                // example, indexes 0 and 1 get offsets of -1 and +1 steps, and indexes 2 and 3 get
-                // -2 and +2.
+                // An even count splits into left and right pairs with no centre arrow, a step
+                // apart. For example, indexes 0 and 1 get offsets of -0.5 and +0.5 steps, and
+                // indexes 2 and 3 get -1.5 and +1.5.
                 if (m_ArrowNum % 2 == 0) {//双
                     if (i % 2 == 0)
-                        m_FirePieceInsArray[i].transform.rotation = new Quaternion(rot.x, rot.y - (i + 2) / 2 * m_Rotation / 100, rot.z, rot.w);
+                        m_FirePieceInsArray[i].transform.rotation = new Quaternion(rot.x, rot.y - ((i + 2) / 2 - 0.5f) * m_Rotation / 100, rot.z, rot.w);
                     else 
-                        m_FirePieceInsArray[i].transform.rotation = new Quaternion(rot.x, rot.y + (i + 1) / 2 * m_Rotation / 100, rot.z, rot.w);
+                        m_FirePieceInsArray[i].transform.rotation = new Quaternion(rot.x, rot.y + ((i + 1) / 2 - 0.5f) * m_Rotation / 100, rot.z, rot.w);
                 }
                 else {
                     // An odd count keeps index 0 on the aim line. Odd indexes go right and even

@@ -390,9 +390,8 @@ public class RoleSkillControl : MonoBehaviour {
 		{
 			if (SpawnPlayerInGroup.Instance.GetGameMode() == GameValueDefine.PVP_MODE.ANGER)
 			{
-				// Example: key 0 uses slot 1. The Count check assumes slots 1..Count are all
-				// filled; a gap makes the dictionary lookup throw.
-				if ( key >= 0 && key < m_ActivateSkillList.Count )
+				// Example: key 0 uses slot 1; an empty slot does nothing.
+				if ( m_ActivateSkillList.ContainsKey(key + 1) )
 				{					
 					RS_SkillBase skill = m_RoleSkillList[m_ActivateSkillList[key + 1]]; 
 					if (null != skill)
@@ -768,7 +767,7 @@ public class RoleSkillControl : MonoBehaviour {
     public void DischargeSkill2(RS_SkillBase skill, RoleAttributeBase target, Vector3 point,int pieceId)
     {
         int targetId = -1;
-        if (target != null && target.m_Player != null)
+        if (target != null && target.m_Player != null && RoleInfo.GetRoleInfo(target.m_Player.objid) != null)
         {
             RoleAttributeBase rab = RoleInfo.GetRoleInfo(target.m_Player.objid).m_RoleAttribute;
             Transform lookTrans = rab.transform;
@@ -822,7 +821,7 @@ public class RoleSkillControl : MonoBehaviour {
         else
         {    
             // Outside anger mode the target object id is sent. It is -1 when there is no target
-            // player.
+            // player, or it has left.
             this.RPC("RPC_CreateTargetPiece", RPCMode.Server, (int)skill.RSID, point, targetId);
         } 
     }
@@ -848,10 +847,9 @@ public class RoleSkillControl : MonoBehaviour {
         {
             return;
         }
-		if (target != null && target.m_Player != null)
+		// A target whose RoleInfo is gone (the player left) is not looked at, as in DischargeSkill2.
+		if (target != null && target.m_Player != null && RoleInfo.GetRoleInfo(target.m_Player.objid) != null)
 		{
-			// Assumes RoleInfo has an entry for the target's objid. DischargeSkill2 makes the same
-			// assumption.
 			RoleAttributeBase rab = RoleInfo.GetRoleInfo(target.m_Player.objid).m_RoleAttribute;
 			Transform lookTrans = rab.transform;
 			if (rab.m_LookAtXSystem != null)
@@ -1257,8 +1255,7 @@ public class RoleSkillControl : MonoBehaviour {
 	void RPC_DelSkill(int index)
 	{
 		// An unknown slot index falls back to RS_Null, which normally has no component, so only a
-		// warning is logged. The GUI is notified, but the slot entry is left in
-		// m_ActivateSkillList.
+		// warning is logged. Otherwise the GUI is notified and the slot is emptied.
 		RoleSkills skillID = RoleSkills.RS_Null;
 		if (m_ActivateSkillList.ContainsKey(index))
 		{
@@ -1271,6 +1268,7 @@ public class RoleSkillControl : MonoBehaviour {
             {
                 warGUIcentre.Instance.AngerDelSkillList(index, (int) skillID);
             }
+			m_ActivateSkillList.Remove(index);
 		}
 		else
 		{

@@ -110,6 +110,37 @@ public class CharacterTests
 		Assert.Empty(ai.EnemyInCollider);
 	}
 
+	// AutoFighting turns to a new target; after the fight one patrol runs: near its master it moves
+	// after one in five rests of actInterval (two patrols moved three times as often).
+	[Fact]
+	public void J8_AutoFightingFollowsTheTargetAndOnePatrolRunsAfterTheFight()
+	{
+		RoleAttributeBase master = Role("Master", new Vector3(20, 0, 0), PlayerCamp.playerCamp.PC_Red);
+		AIOfCharacter ai = Companion(master);
+		Engine.Run(2);
+		RoleAttributeBase first = Enter(ai, new Vector3(0, 0, 6));
+		Engine.Run(1.1f);
+		RoleAttributeBase second = Enter(ai, new Vector3(-3, 0, 0));
+		first.transform.position += new Vector3(0, 0, 10);
+		Engine.Run(3);
+		Assert.Equal(AIOfCharacter.Strategy.fighting, ai.CurrentDecision);
+		Assert.True(Yaw(ai.transform.Find("PlayerMesh").forward, second.transform.position - ai.transform.position) < 10);
+		Kill(second);
+		Kill(first);
+		int moves = 0;
+		bool moving = false;
+		for (int i = 0; i < 6000; i++)
+		{
+			Vector3 last = ai.transform.position;
+			Engine.Step(0.02f);
+			if (ai.transform.position != last && !moving)
+				moves++;
+			moving = ai.transform.position != last;
+		}
+		Assert.Equal(AIOfCharacter.Strategy.patrol, ai.CurrentDecision);
+		Assert.InRange(moves, 1, 7);
+	}
+
 	// The current target is kept while within abandCurTargetDis (10), even with a nearer enemy.
 	[Theory]
 	[InlineData(8, true)]
@@ -214,6 +245,13 @@ public class CharacterTests
 			Engine.Step(0.02f);
 		}
 		Assert.Equal(2, server.Received.Count);
+		// the last turn, made during the wait, goes out after it; so does a move without a turn
+		Engine.Run(0.2f);
+		Assert.InRange((int)server.Received[2].args[0], 749990, 750010);
+		mine.transform.position = new Vector3(0, 0, 5);
+		Engine.Run(0.3f);
+		Assert.Equal(new Vector3(0, 0, 5), server.Received[3].args[1]);
+		Assert.Equal(4, server.Received.Count);
 	}
 
 	[Fact]

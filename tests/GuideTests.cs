@@ -74,6 +74,34 @@ public class GuideTests
 		Assert.Empty(Engine.Exceptions);
 	}
 
+	// Stage 0 runs while stage 1 is still loading.
+	static GuideLoader Loading()
+	{
+		Engine.Reset();
+		foreach (string s in new[] { "S1", "S2", "S3" })
+			AssetBundle.Register("guide/" + s.ToLower() + "_prefab.unity3d", Stage(s, 1).gameObject);
+		GuideLoader l = Loader(new GuideModel[] { Stage("S0", 100) }, "S0", "S1", "S2", "S3");
+		l.IsGuideID(0);
+		Engine.Step(0.02f);
+		return l;
+	}
+
+	// Jumps while the next stage is still loading: the stage jumped to is the one that starts, and the
+	// earlier load does not come back as the stage after it.
+	[Fact]
+	public void JumpsStartTheirOwnStage_AnEarlierLoadIsDropped()
+	{
+		Loading().IsGuideID(2);
+		Engine.Run(0.1f);
+		Assert.Equal("S2(Clone)", Now());
+
+		Loading().CheckGuideIDWithTask(new List<TaskItem> { Task(2, TS.TIS_Active) });// to stage 3, the last
+		Engine.Run(0.1f);
+		Assert.Equal("S3(Clone)", Now());
+		Engine.Run(1.5f);
+		Assert.DoesNotContain("S1", Now());
+	}
+
 	[Fact]
 	public void J14_StepsRunInOrderAndTheLastStartsTheNextStage()
 	{
@@ -288,6 +316,7 @@ public class GuideTests
 		Go();
 		UISprite icon = warGUI.GuiObj["Hint_PicText"].GetComponent<UISprite>();
 		SpawnPlayerInGroup.Instance.StartSpawnMonster();
+		SpawnPlayerInGroup.Instance.StartSpawnMonster();
 		Assert.True(Shown("Hint_PicText") && icon.spriteName == "moneyIcon");
 		Engine.Run(1.1f);
 		Assert.False(Shown("Hint_PicText"));
@@ -299,6 +328,10 @@ public class GuideTests
 		warGUIraceSelect.Instance.Close(1);
 		Assert.True(Done);
 		Assert.False(Shown("Hint_Key_C"));
+		// the ended step no longer hears the spawns and waves
+		SpawnPlayerInGroup.Instance.StartSpawnMonster();
+		SpawnPlayerInGroup.Instance.DoNoticeSpawnNextWave(GameValueDefine.PVP_PVE.PVE, 5, 2, 0);
+		Assert.True(Shown("Hint_Key_G") && !Shown("Hint_PicText"));
 	}
 
 	[Fact]
@@ -349,6 +382,15 @@ public class GuideTests
 		Engine.Run(0.5f);
 		Assert.False(Done);
 		Engine.Run(0.6f);
+		Assert.True(Done);
+
+		// under another stage it starts with no "Player" object yet, and tries again each second
+		local.gameObject.tag = "Untagged";
+		Step<GuideMoveAttackTimerTrigger>().m_InvokeTime = 1;
+		Go();
+		Engine.Run(1.5f);
+		local.gameObject.tag = "Player";
+		Engine.Run(1.6f);
 		Assert.True(Done);
 	}
 

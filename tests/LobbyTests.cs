@@ -127,6 +127,7 @@ public class LobbyTests
 		Online();
 		Unlock(1, 3, 2);
 		PveModelInfo easy = Panel(DM.EASY), hard = Panel(DM.HARD);
+		hard.fb = null;// a tower-only panel
 		Click(Tile(PP.PVE, 0));
 		Assert.True(On(easy.mapComplete) && On(easy.mapStar[2]) && On(easy.towerOpen[0].transform));
 		Assert.True(!On(hard.mapComplete) && !On(hard.towerOpen[0].transform) && On(hard.towerClose[0].transform));

@@ -206,8 +206,14 @@ public class SkillTests : IDisposable
 		server.Send(role.m_Player.objid, "RPC_AddSkill", 1, (int)RoleSkills.RS_BonusDamage);
 		Assert.Equal(RoleSkills.RS_BonusDamage, ctrl.m_ActivateSkillList[1]);
 		Assert.Equal((int)RoleSkills.RS_BonusDamage, warGUIcentre.Instance.m_AngerSkills[1]);
+		server.Send(role.m_Player.objid, "RPC_AddSkill", 2, (int)RoleSkills.RS_BonusDamage);
 		server.Send(role.m_Player.objid, "RPC_DelSkill", 1);
 		Assert.False(warGUIcentre.Instance.m_AngerSkills.ContainsKey(1));
+		// the emptied slot's key fires nothing, the next slot's key still fires it
+		SpawnPlayerInGroup.Instance.m_GameMode = GameValueDefine.PVP_MODE.ANGER;
+		Press(KeyCode.Alpha1);
+		Press(KeyCode.Alpha2);
+		Assert.Equal(2, Sent("RPC_OnFireDown").args[0]);
 	}
 
 	[Fact]
@@ -248,6 +254,19 @@ public class SkillTests : IDisposable
 		ended = null;
 		server.Send(id, "RPC_OnFireDownErr", sid, 1);
 		Assert.Same(bonus, ended);
+	}
+
+	// A target that has left (no RoleInfo) is no target: the discharge and the piece still go out.
+	[Fact]
+	public void Discharge_AtATargetThatLeft_StillGoesToTheServer()
+	{
+		Scene(online: true);
+		Init();
+		RoleInfo.DelInRoleList(foe.m_Player);
+		ctrl.DischargeSkill(bonus, foe);
+		Assert.Equal((int)RoleSkills.RS_BonusDamage, Sent("RPC_CreatePiece").args[0]);
+		ctrl.DischargeSkill2(bonus, foe, Vector3.zero, 1);
+		Assert.Equal(-1, Sent("RPC_CreateTargetPiece").args[2]);
 	}
 
 	[Fact]
@@ -363,7 +382,7 @@ public class SkillTests : IDisposable
 		chakra.m_FirePiece = piece;
 		chakra.OnCreateFirePiece(Vector3.zero, Quaternion.identity, 0, -1);
 		float[] yaws = Pieces().Select(p => Mathf.DeltaAngle(0, p.transform.eulerAngles.y)).OrderBy(y => y).ToArray();
-		Assert.Equal(new[] { -18.75f, -3.75f, 11.25f, 26.25f }, yaws.Select(y => (float)Math.Round(y, 2)));
+		Assert.Equal(new[] { -22.5f, -7.5f, 7.5f, 22.5f }, yaws.Select(y => (float)Math.Round(y, 2)));
 		RS_StrongArrowsShot shot = role.gameObject.AddComponent<RS_StrongArrowsShot>();
 		shot.m_FirePiece = piece;
 		shot.m_ArrowNum = 3;

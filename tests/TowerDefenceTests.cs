@@ -121,6 +121,12 @@ public class TowerDefenceTests : IDisposable
 		Assert.False(warGUIStarting.Instance.m_HeroSelectButton);
 		m_Scene.Run(2f);
 		Assert.True(warGUIStarting.Instance.m_HeroSelectButton);
+		// another player's role healing after the local one leaves the button as the local one sets it
+		GameObject other = new GameObject("Other", typeof(BoxCollider));
+		other.AddComponent<RoleAttribute>().SetPlayer(new PlayerInfo { objid = RoleInfo.AllocateRoleID() });
+		m_Scene.guard.SendMessage("OnTriggerEnter", other.collider);
+		m_Scene.Run(1f);
+		Assert.True(warGUIStarting.Instance.m_HeroSelectButton);
 
 		PressG();
 		m_Scene.Run(1.1f);
@@ -242,12 +248,12 @@ public class TowerDefenceTests : IDisposable
 	}
 
 	[Fact]
-	public void MonsterIdList_SkipsPrefabsWithoutAttribute_AndStopsAtTheFirstRepeat()
+	public void MonsterIdList_SkipsPrefabsWithoutAttribute_AndRepeats()
 	{
 		MonsterSpawnTF spawn = Start();
 		GameObject w = spawn.GetMonsterPrefabWithName("MA_Warrior");
 		spawn.m_MonsterPrefab = new[] { w, new GameObject("Tree"), spawn.GetMonsterPrefabWithName("MA_Archer"), w, spawn.GetMonsterPrefabWithName("MA_Archer_Fly") };
-		Assert.Equal(new[] { 1, 2 }, spawn.MonsterIdList().Cast<int>());
+		Assert.Equal(new[] { 1, 2, 3 }, spawn.MonsterIdList().Cast<int>());
 	}
 
 	[Fact]

@@ -21,8 +21,8 @@ public class RS_BeautLife : RS_SkillBase
         }
         // The heal is the hurt ratio times the caster's max HP, passed as negative damage. For
         // example, 0.1 × 1000 max HP heals the target for 100.
-        float goMP = (float)m_SkillHurtP * m_RoleAttribute.m_HPMax;
-        target.OnHurtHP(-goMP, m_RoleAttribute, StaticData.SkillHitAttribute.SHA_Nature, false, false);
+        float healHP = m_SkillHurtP * m_RoleAttribute.m_HPMax;
+        target.OnHurtHP(-healHP, m_RoleAttribute, StaticData.SkillHitAttribute.SHA_Nature, false, false);
         
         return true;
     }

@@ -95,17 +95,17 @@ public class RS_CatClaw : RS_SkillBase
 
     Transform FirePieceTransform(string bonename)
     {
-        Transform tempTransform = null;
-        Transform[] TraArray = RootTransform.GetComponentsInChildren<Transform>();
-        foreach (Transform ta in TraArray)
+        Transform bone = null;
+        Transform[] bones = RootTransform.GetComponentsInChildren<Transform>();
+        foreach (Transform ta in bones)
         {
             // The last matching bone name wins. Null is returned if none matches.
             if (ta.name == bonename)
             {
-                tempTransform = ta;
+                bone = ta;
             }
         }
-        return tempTransform;
+        return bone;
     }
     void InitFirePieceTransform()
     {

@@ -51,11 +51,11 @@ public class RS_Chakra : RS_SkillBase {
             }
             // Centres the fan: with 4 arrows the offset is 1.5, giving steps of -1.5, -0.5, 0.5
             // and 1.5 times 15 degrees.
-            float angle = (m_ArrowNum - 1) / 2f;
+            float centreOffset = (m_ArrowNum - 1) / 2f;
             for (int i = 0; i < m_ArrowNum; i++) {
                 // Uses a real Euler yaw offset around the aim rotation.
-                Quaternion temp_rot = Quaternion.Euler(rot.eulerAngles.x, rot.eulerAngles.y + (i - angle) * m_Rotation, rot.eulerAngles.z);
-                m_FirePieceInsArray[i] = Instantiate(m_FirePiece, pos, temp_rot) as FirePiece;
+                Quaternion pieceRot = Quaternion.Euler(rot.eulerAngles.x, rot.eulerAngles.y + (i - centreOffset) * m_Rotation, rot.eulerAngles.z);
+                m_FirePieceInsArray[i] = Instantiate(m_FirePiece, pos, pieceRot) as FirePiece;
                 m_FirePieceInsArray[i].m_FollowEffectTransform = m_FirePieceTransform;
             }
 

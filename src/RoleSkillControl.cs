@@ -439,9 +439,9 @@ public class RoleSkillControl : MonoBehaviour {
 		return (int)ret;
 	}
 
-	public void SetFireDown(bool saf)
+	public void SetFireDown(bool fireDown)
 	{
-		m_FireDown = saf;
+		m_FireDown = fireDown;
 	}
 	IEnumerator CheckAutoFire()
 	{
@@ -622,7 +622,7 @@ public class RoleSkillControl : MonoBehaviour {
 		}
 		if (ret == SkillReturn.SR_OK)
 		{
-			Transform transform;
+			Transform trans;
 			switch (skill.m_RealsePoint)
 			{
 				case RealsePoint.ShootingPoint:
@@ -634,7 +634,7 @@ public class RoleSkillControl : MonoBehaviour {
 							if (!string.IsNullOrEmpty(skill.m_RealessPosBoneName))
 							{
 								CharacterEquipments player = skill.GetComponent<CharacterEquipments>();
-								if ((bool)player)
+								if (player)
 								{
 									skill.m_realsePointTransform = player.GetTransformByBoneName(skill.m_RealessPosBoneName);
 								}
@@ -642,38 +642,38 @@ public class RoleSkillControl : MonoBehaviour {
 						}
 						if (skill.m_realsePointTransform)
 						{
-							transform = skill.m_realsePointTransform;
+							trans = skill.m_realsePointTransform;
 						}
 						else if(skill.GetComponent<GameObjectQuote>().LookAt)
 						{
 							Debug.LogWarning("Do not set the m_realsePointTransform with skill [" + skill + "],try to set the GetLookAtX component m_ShootPosition position.");
-							transform = skill.GetComponent<GameObjectQuote>().LookAt.GetComponent<GetLookAtX>().m_ShootPosition.transform;
+							trans = skill.GetComponent<GameObjectQuote>().LookAt.GetComponent<GetLookAtX>().m_ShootPosition.transform;
 						}
 						else
 						{
 							Debug.LogWarning("Do not have the GetLookAtX component m_ShootPosition position with skill [" + skill + "],set the role position.");
-							transform = skill.transform;
+							trans = skill.transform;
 						}
 					} break;
 				case RealsePoint.LocalZero:
 					{
-						transform = this.transform;
+						trans = this.transform;
 					} break;
 				default:
 					{
-						transform = this.transform;
+						trans = this.transform;
 					} break;
 			}
             // Offline, the skill starts locally. Online, the skill is marked as started, and the
             // server receives the release position and rotation.
             if (ConfigSingle.stand_alone)
             {
-                skill.OnFireDown(transform.position, transform.rotation);
+                skill.OnFireDown(trans.position, trans.rotation);
             }
             else
             {
                 skill.StartSkillMark = true;
-                this.RPC("RPC_OnFireDownTarget", RPCMode.Server, (int)skill.RSID, transform.position, transform.rotation);
+                this.RPC("RPC_OnFireDownTarget", RPCMode.Server, (int)skill.RSID, trans.position, trans.rotation);
             }
 		}
 		else
@@ -861,40 +861,40 @@ public class RoleSkillControl : MonoBehaviour {
                 m_RoleAttribute.m_LookAtXSystem.SetTarget(lookTrans);
             }
 		}
-        Transform pos;
+        Transform trans;
         switch (skill.m_RealsePoint)
         {
             case RealsePoint.ShootingPoint:
                 {
                     if (skill.m_realsePointTransform)
                     {
-                        pos = skill.m_realsePointTransform;
+                        trans = skill.m_realsePointTransform;
                     }
                     else if (skill.GetComponent<GameObjectQuote>().LookAt)
                     {
-                        pos = skill.GetComponent<GameObjectQuote>().LookAt.GetComponent<GetLookAtX>().m_ShootPosition.transform;
+                        trans = skill.GetComponent<GameObjectQuote>().LookAt.GetComponent<GetLookAtX>().m_ShootPosition.transform;
                     }
                     else
                     {
-                        pos = skill.transform;
+                        trans = skill.transform;
                     }
                 } break;
             case RealsePoint.LocalZero:
                 {
-                    pos = this.transform;
+                    trans = this.transform;
                 } break;
             default:
                 {
-                    pos = this.transform;
+                    trans = this.transform;
                 } break;
         }
         if (SpawnPlayerInGroup.Instance.GetGameMode() == GameValueDefine.PVP_MODE.ANGER)
         {
-            this.RPC("RPC_CreatePiece", RPCMode.Server, skill.m_DefaultSkill?0:skill.m_ShortCutNum, pos.position, pos.rotation);
+            this.RPC("RPC_CreatePiece", RPCMode.Server, skill.m_DefaultSkill?0:skill.m_ShortCutNum, trans.position, trans.rotation);
         }
         else
         {
-            CreatePiece((int)skill.RSID, pos.position, pos.rotation);
+            CreatePiece((int)skill.RSID, trans.position, trans.rotation);
         } 
 	}
 	public void CreatePiece(int skillId, Vector3 pos, Quaternion qua)
@@ -912,38 +912,38 @@ public class RoleSkillControl : MonoBehaviour {
 		SkillReturn ret = skill.CheckCanUseSkill();
 		if (ret == SkillReturn.SR_OK)
 		{
-			Transform transform;
+			Transform trans;
 			switch (skill.m_RealsePoint)
 			{
 				case RealsePoint.ShootingPoint:
 					{
 						if (skill.m_realsePointTransform)
 						{
-							transform = skill.m_realsePointTransform;
+							trans = skill.m_realsePointTransform;
 						}
 						else if(skill.GetComponent<GameObjectQuote>().LookAt)
 						{
-							transform = skill.GetComponent<GameObjectQuote>().LookAt.GetComponent<GetLookAtX>().m_ShootPosition.transform;
+							trans = skill.GetComponent<GameObjectQuote>().LookAt.GetComponent<GetLookAtX>().m_ShootPosition.transform;
 						}
 						else
 						{
-							transform = skill.transform;
+							trans = skill.transform;
 						}				
 					} break;
 				case RealsePoint.LocalZero:
 					{
-						transform = this.transform;
+						trans = this.transform;
 					} break;
 				default:
 					{
-						transform = this.transform;
+						trans = this.transform;
 					} break;
 			}
 			if (!ConfigSingle.stand_alone)
 			{
 				// In anger mode, the slot index is sent, or 0 for a default skill. Nothing is sent
 				// offline.
-				this.RPC("RPC_OnFireDown", RPCMode.Server, skill.m_DefaultSkill?0:index, transform.position, transform.rotation);				
+				this.RPC("RPC_OnFireDown", RPCMode.Server, skill.m_DefaultSkill?0:index, trans.position, trans.rotation);				
 			}
 		}
 	}
@@ -1073,7 +1073,7 @@ public class RoleSkillControl : MonoBehaviour {
 			Debug.Log("There is no skill realesepoint!");
 			return;
 		}
-		Transform transform;
+		Transform trans;
 		switch (skill.m_RealsePoint)
 		{
 			case RealsePoint.ShootingPoint:
@@ -1083,7 +1083,7 @@ public class RoleSkillControl : MonoBehaviour {
 						if (!string.IsNullOrEmpty(skill.m_RealessPosBoneName))
 						{
 							CharacterEquipments player = skill.GetComponent<CharacterEquipments>();
-							if ((bool)player)
+							if (player)
 							{
 								skill.m_realsePointTransform = player.GetTransformByBoneName(skill.m_RealessPosBoneName);
 							}
@@ -1091,26 +1091,26 @@ public class RoleSkillControl : MonoBehaviour {
 					}
 					if (skill.m_realsePointTransform)
 					{
-						transform = skill.m_realsePointTransform;
+						trans = skill.m_realsePointTransform;
 					}
 					else if(skill.GetComponent<GameObjectQuote>().LookAt)
 					{
 						Debug.LogWarning("Do not set the m_realsePointTransform with skill [" + skill + "],try to set the GetLookAtX component m_ShootPosition position.");
-						transform = skill.GetComponent<GameObjectQuote>().LookAt.GetComponent<GetLookAtX>().m_ShootPosition.transform;
+						trans = skill.GetComponent<GameObjectQuote>().LookAt.GetComponent<GetLookAtX>().m_ShootPosition.transform;
 					}
 					else
 					{
 						Debug.LogWarning("Do not have the GetLookAtX component m_ShootPosition position with skill [" + skill + "],set the role position.");
-						transform = skill.transform;
+						trans = skill.transform;
 					}
 				} break;
 			case RealsePoint.LocalZero:
 				{
-					transform = this.transform;
+					trans = this.transform;
 				} break;
 			default:
 				{
-					transform = this.transform;
+					trans = this.transform;
 				} break;
 		}
 		this.RPC("RPC_DischargeOk", RPCMode.Server, (int)skill.RSID);
@@ -1295,14 +1295,14 @@ public class RoleSkillControl : MonoBehaviour {
 	/// </summary>
 	/// <param name="skillid"></param>
 	/// <param name="pieceId"></param>
-	/// <param name="objIid"></param>
+	/// <param name="objId"></param>
 	[RPC]
-	void RPC_PieceHit(int skillid, int pieceId, int objIid)
+	void RPC_PieceHit(int skillid, int pieceId, int objId)
 	{
-		RS_SkillBase TrapSkill = GetSkillComponent((RoleSkills)skillid);
-		if (TrapSkill)
+		RS_SkillBase trapSkill = GetSkillComponent((RoleSkills)skillid);
+		if (trapSkill)
 		{
-			TrapSkill.PieceHitEffect(pieceId, objIid);			
+			trapSkill.PieceHitEffect(pieceId, objId);			
 		}
 	}
 

@@ -31,7 +31,7 @@ public class GuideListenPVEStart : GuideTrigger
 
     void rolePanel()
     {
-        warGUImask.Instace.hintText.text = hintTxt;
+        warGUImask.Instance.hintText.text = hintTxt;
         // Moves the arrow under the role panel so arrowV3 is local to it; gameFinishStart moves it
         // back.
         warGUI.GuiObj["Hint_Arrow"].transform.parent = warGUI.GuiObj["GUI_Race"].transform;

@@ -17,11 +17,11 @@ public class GuideListenRoleChang : GuideTrigger
         base.StartTrigger(model);
         SpawnPlayerInGroup.Instance.OnStartSpawnMonster += new SpawnPlayerInGroup.EventStartSpawnMonster(OnStartSpawnMonster);
         // Two handlers on one event: OnStartSpawnMonster stays subscribed until the step ends,
-        // while StartmonyShow removes itself after the money hint hides.
-        SpawnPlayerInGroup.Instance.OnStartSpawnMonster += new SpawnPlayerInGroup.EventStartSpawnMonster(StartmonyShow);
+        // while StartMoneyShow removes itself after the money hint hides.
+        SpawnPlayerInGroup.Instance.OnStartSpawnMonster += new SpawnPlayerInGroup.EventStartSpawnMonster(StartMoneyShow);
     }
 
-    void StartmonyShow()
+    void StartMoneyShow()
     {
         warGUI.GuiObj["Hint_PicText"].GetComponent<HintPicText>().updateInf(myContent, "moneyIcon");
         HintManage.Instance.AddHintGv(HintManage.warGuiHint.PicTextHint, true, 0);
@@ -34,7 +34,7 @@ public class GuideListenRoleChang : GuideTrigger
         HintManage.Instance.AddHintGv(HintManage.warGuiHint.PicTextHint, false, 0);
 
         // Removes only the money handler, so the money hint is not shown again on later spawns.
-        SpawnPlayerInGroup.Instance.OnStartSpawnMonster -= new SpawnPlayerInGroup.EventStartSpawnMonster(StartmonyShow);
+        SpawnPlayerInGroup.Instance.OnStartSpawnMonster -= new SpawnPlayerInGroup.EventStartSpawnMonster(StartMoneyShow);
 
     }
     public void OnStartSpawnMonster()
@@ -52,11 +52,11 @@ public class GuideListenRoleChang : GuideTrigger
     {
         Debug.Log("++++++++++++++++++++++++++++++++++ time " + time + "+++++++wave" + wave);
         warGUI.GuiObj["Hint_PicText"].GetComponent<HintPicText>().updateInf(hintTxt1, "jiji");
-        // Clears the G key flag while the wave hint is up; roleSelvect sets it back.
+        // Clears the G key flag while the wave hint is up; roleSelect sets it back.
         SpawnPlayerInGroup.m_GKeyDown = false;
         HintManage.Instance.AddHintGv(HintManage.warGuiHint.PicTextHint, true, 0);
-        // The target-area listener goes to hintcKey, which removes itself after the first entry.
-        MonsterTargetPosition.Instance.AddTriggerEnterEvent(new TriggerEnterEvent(hintcKey));
+        // The target-area listener goes to hintCKey, which removes itself after the first entry.
+        MonsterTargetPosition.Instance.AddTriggerEnterEvent(new TriggerEnterEvent(hintCKey));
         if (SpawnPlayerInGroup.Instance && SpawnPlayerInGroup.Instance.GetLocalPlayerInfo() != null)
         {
             if (SpawnPlayerInGroup.Instance.GetLocalPlayerInfo().m_RoleAttribute != null && ((RoleAttribute)SpawnPlayerInGroup.Instance.GetLocalPlayerInfo().m_RoleAttribute).m_ArrowTip != null)
@@ -70,7 +70,7 @@ public class GuideListenRoleChang : GuideTrigger
         }
     }
 
-    void hintcKey(RoleAttributeBase role)
+    void hintCKey(RoleAttributeBase role)
     {
         // Only the local player's role entering the area moves on, as in the other guard-area steps.
         if (SpawnPlayerInGroup.Instance.GetLocalPlayerInfo() == null || role != SpawnPlayerInGroup.Instance.GetLocalPlayerInfo().m_RoleAttribute)
@@ -81,17 +81,17 @@ public class GuideListenRoleChang : GuideTrigger
         // Swaps the wave hint for the C key hint and waits for the role panel to close.
         HintManage.Instance.AddHintOther(HintManage.warGuiHint.PicTextHint, false, 0);
 
-        warGUIraceSelect.Instance.closeEvent += new closeEvents(roleSelvect);
+        warGUIraceSelect.Instance.closeEvent += new closeEvents(roleSelect);
         HintManage.Instance.AddHintOther(HintManage.warGuiHint.KeyCHint, true, 0);
 
-        MonsterTargetPosition.Instance.DecTriggerEnterEvent(new TriggerEnterEvent(hintcKey));
+        MonsterTargetPosition.Instance.DecTriggerEnterEvent(new TriggerEnterEvent(hintCKey));
     }
 
-    void roleSelvect(int Num)
+    void roleSelect(int Num)
     {
         // Unsubscribes first so only one close finishes the step, and later waves no longer
         // reach it.
-        warGUIraceSelect.Instance.closeEvent -= new closeEvents(roleSelvect);
+        warGUIraceSelect.Instance.closeEvent -= new closeEvents(roleSelect);
         SpawnPlayerInGroup.Instance.OnStartSpawnMonster -= new SpawnPlayerInGroup.EventStartSpawnMonster(OnStartSpawnMonster);
         SpawnPlayerInGroup.Instance.OnNoticeSpawnNextWave -= new SpawnPlayerInGroup.EventNoticeSpawnNextWave(OnNoticeSpawnNextWave);
         Debug.Log("++++++++++++++++++++++++++++++++++ role select ko");

@@ -86,8 +86,8 @@ public class GuideLoader : MonoBehaviour
             {
                 // Bundle path is "guide/" plus the lowercased name plus "_prefab.unity3d"; for
                 // example stage name "Step3" gives "guide/step3_prefab.unity3d".
-                WWW www2Temp = BundleLoad.GetAssetBundle(m_GuideSubPath + m_GuidePrefabsNames[id + 1].ToLower() + "_prefab.unity3d", ServerConfig.Instance.version, false);
-                StartCoroutine(OnGetGuideNextAsset(www2Temp));
+                WWW wwwNext = BundleLoad.GetAssetBundle(m_GuideSubPath + m_GuidePrefabsNames[id + 1].ToLower() + "_prefab.unity3d", ServerConfig.Instance.version, false);
+                StartCoroutine(OnGetGuideNextAsset(wwwNext));
             }    
         }
         else
@@ -104,8 +104,8 @@ public class GuideLoader : MonoBehaviour
                 else if (m_GuidePrefabsNames.Length > id + 1)
                 {
                     Debug.Log("come to load GuidePrefabs name is " + m_GuidePrefabsNames[id + 1].ToLower());
-                    WWW www2Temp = BundleLoad.GetAssetBundle(m_GuideSubPath + m_GuidePrefabsNames[id + 1].ToLower() + "_prefab.unity3d", ServerConfig.Instance.version, false);
-                    StartCoroutine(OnGetGuideNextAsset(www2Temp));
+                    WWW wwwNext = BundleLoad.GetAssetBundle(m_GuideSubPath + m_GuidePrefabsNames[id + 1].ToLower() + "_prefab.unity3d", ServerConfig.Instance.version, false);
+                    StartCoroutine(OnGetGuideNextAsset(wwwNext));
                 }    
             }
             else if (m_GuidePrefabsNames.Length > id)
@@ -120,8 +120,8 @@ public class GuideLoader : MonoBehaviour
                 if (m_GuidePrefabsNames.Length > (id + 1))
                 {
                     Debug.Log("come to load GuidePrefabs name is " + m_GuidePrefabsNames[id + 1].ToLower());
-                    WWW www2Temp = BundleLoad.GetAssetBundle(m_GuideSubPath + m_GuidePrefabsNames[id + 1].ToLower() + "_prefab.unity3d", ServerConfig.Instance.version, false);
-                    StartCoroutine(OnGetGuideNextAsset(www2Temp));
+                    WWW wwwNext = BundleLoad.GetAssetBundle(m_GuideSubPath + m_GuidePrefabsNames[id + 1].ToLower() + "_prefab.unity3d", ServerConfig.Instance.version, false);
+                    StartCoroutine(OnGetGuideNextAsset(wwwNext));
 
                 }
                 else
@@ -143,22 +143,22 @@ public class GuideLoader : MonoBehaviour
         }
 
 
-        GameObject destoryGuide = null;
+        GameObject oldGuide = null;
 
         // The old instance is detached before StartGuide so a new one gets created, and destroyed
         // afterwards.
         if (m_GuideNow)
         {
             Debug.Log("Come to Destroy GuideNow Instance!");
-            destoryGuide = m_GuideNow;
+            oldGuide = m_GuideNow;
             m_GuideNow = null;
         }
 
         StartGuide();
 
-        if (destoryGuide)
+        if (oldGuide)
         {
-            GameObject.Destroy(destoryGuide.gameObject);
+            GameObject.Destroy(oldGuide.gameObject);
         }
     }
 
@@ -248,121 +248,121 @@ public class GuideLoader : MonoBehaviour
             return;
         }
 
-        int tempGuideID = m_GuideID;
+        int newGuideID = m_GuideID;
 
-        foreach (TaskItem taskID in taskList)
+        foreach (TaskItem task in taskList)
         {
-            if (taskID.m_TaskState == TaskItem.TaskItemState.TIS_Reverted)
+            if (task.m_TaskState == TaskItem.TaskItemState.TIS_Reverted)
             {
                 continue;
             }
 
-            switch (taskID.m_TaskID)
+            switch (task.m_TaskID)
             {
                 case 2://攻击
-                    if (taskID.m_TaskState == TaskItem.TaskItemState.TIS_Complete)
+                    if (task.m_TaskState == TaskItem.TaskItemState.TIS_Complete)
                     {
-                        Debug.Log("Come to set guideId " + tempGuideID);
+                        Debug.Log("Come to set guideId " + newGuideID);
 
-                        tempGuideID = 4;
+                        newGuideID = 4;
                     }
-                    else if (taskID.m_TaskState == TaskItem.TaskItemState.TIS_Active)
+                    else if (task.m_TaskState == TaskItem.TaskItemState.TIS_Active)
                     {
-                        Debug.Log("Come to set guideId " + tempGuideID);
-                        tempGuideID = 3;
+                        Debug.Log("Come to set guideId " + newGuideID);
+                        newGuideID = 3;
                     }
                     break;
                 case 3://选角色
-                    if (taskID.m_TaskState == TaskItem.TaskItemState.TIS_Complete)
+                    if (task.m_TaskState == TaskItem.TaskItemState.TIS_Complete)
                     {
                         // A complete role task keeps ids 5 to 8 as they are and sends anything
                         // else to 8.
-                        if (tempGuideID > 8 || tempGuideID < 5)
+                        if (newGuideID > 8 || newGuideID < 5)
                         {
-                            tempGuideID = 8;
+                            newGuideID = 8;
                         }
                     }
-                    else if (taskID.m_TaskState == TaskItem.TaskItemState.TIS_Active)
+                    else if (task.m_TaskState == TaskItem.TaskItemState.TIS_Active)
                     {
                         // While the role task is active the id is clamped to 5..7, so 9 becomes 7
                         // and 2 becomes 5.
-                        if (tempGuideID > 7)
+                        if (newGuideID > 7)
                         {
-                            tempGuideID = 7;
+                            newGuideID = 7;
                         }
 
-                        if (tempGuideID < 5)
+                        if (newGuideID < 5)
                         {
-                            tempGuideID = 5;
+                            newGuideID = 5;
                         }
                     }
                     break;
                 case 4://火炮机器人
-                    if (taskID.m_TaskState == TaskItem.TaskItemState.TIS_Complete)
+                    if (task.m_TaskState == TaskItem.TaskItemState.TIS_Complete)
                     {
                         // Same idea for the cannon task: 9..11 kept when complete, else 11; 9..10
                         // kept when active, else 10.
-                        if (tempGuideID > 11 || tempGuideID < 9)
+                        if (newGuideID > 11 || newGuideID < 9)
                         {
-                            tempGuideID = 11;
+                            newGuideID = 11;
                         }
                     }
-                    else if (taskID.m_TaskState == TaskItem.TaskItemState.TIS_Active)
+                    else if (task.m_TaskState == TaskItem.TaskItemState.TIS_Active)
                     {
-                        if (tempGuideID > 10 || tempGuideID < 9)
+                        if (newGuideID > 10 || newGuideID < 9)
                         {
-                            tempGuideID = 10;
+                            newGuideID = 10;
                         }
                     }
                     break;
                 case 5://召唤机器人
-                    if (taskID.m_TaskState == TaskItem.TaskItemState.TIS_Complete)
+                    if (task.m_TaskState == TaskItem.TaskItemState.TIS_Complete)
                     {
-                        tempGuideID = 13;
+                        newGuideID = 13;
                     }
-                    else if (taskID.m_TaskState == TaskItem.TaskItemState.TIS_Active)
+                    else if (task.m_TaskState == TaskItem.TaskItemState.TIS_Active)
                     {
-                        tempGuideID = 12;
+                        newGuideID = 12;
                     }
                     break;
                 case 7://外挂技
-                    if (taskID.m_TaskState == TaskItem.TaskItemState.TIS_Complete)
+                    if (task.m_TaskState == TaskItem.TaskItemState.TIS_Complete)
                     {
-                        tempGuideID = 15;
+                        newGuideID = 15;
                     }
-                    else if (taskID.m_TaskState == TaskItem.TaskItemState.TIS_Active)
+                    else if (task.m_TaskState == TaskItem.TaskItemState.TIS_Active)
                     {
-                        tempGuideID = 14;
+                        newGuideID = 14;
                     }
                     break;
                 case 10://大炮陷阱
-                    if (taskID.m_TaskState == TaskItem.TaskItemState.TIS_Complete)
+                    if (task.m_TaskState == TaskItem.TaskItemState.TIS_Complete)
                     {
-                        tempGuideID = 17;
+                        newGuideID = 17;
                     }
-                    else if (taskID.m_TaskState == TaskItem.TaskItemState.TIS_Active)
+                    else if (task.m_TaskState == TaskItem.TaskItemState.TIS_Active)
                     {
-                        tempGuideID = 16;
+                        newGuideID = 16;
                     }
                     break;
                 case 11://英雄特效
-                    if (taskID.m_TaskState == TaskItem.TaskItemState.TIS_Complete)
+                    if (task.m_TaskState == TaskItem.TaskItemState.TIS_Complete)
                     {
-                        tempGuideID = 19;
+                        newGuideID = 19;
                     }
-                    else if (taskID.m_TaskState == TaskItem.TaskItemState.TIS_Active)
+                    else if (task.m_TaskState == TaskItem.TaskItemState.TIS_Active)
                     {
-                        tempGuideID = 18;
+                        newGuideID = 18;
                     }
                     break;
                 case 14://家园技能
-                    if (taskID.m_TaskState == TaskItem.TaskItemState.TIS_Complete)
+                    if (task.m_TaskState == TaskItem.TaskItemState.TIS_Complete)
                     {
-                        tempGuideID = 21;
+                        newGuideID = 21;
                     }
-                    else if (taskID.m_TaskState == TaskItem.TaskItemState.TIS_Active)
+                    else if (task.m_TaskState == TaskItem.TaskItemState.TIS_Active)
                     {
-                        tempGuideID = 20;
+                        newGuideID = 20;
                     }
                     break;
                 default:
@@ -371,9 +371,9 @@ public class GuideLoader : MonoBehaviour
 
         }
 
-        if (tempGuideID != m_GuideID)
+        if (newGuideID != m_GuideID)
         {
-            ResetGuide(tempGuideID);
+            ResetGuide(newGuideID);
         }
     }
 

@@ -22,7 +22,7 @@ public class GuideModel : UWindowNode
         {
             m_CurStep = 0;
             m_GuideStarted = true;
-            StartTigger(m_GuideTriggers[0]);
+            StartTrigger(m_GuideTriggers[0]);
         }
     }
 
@@ -111,7 +111,7 @@ public class GuideModel : UWindowNode
         // [A,B,C] with A done gives step 1 and starts B.
         if (m_CurStep++ < m_GuideTriggers.Length)
         {
-            StartTigger(m_GuideTriggers[m_CurStep]);
+            StartTrigger(m_GuideTriggers[m_CurStep]);
         }
         else
         {
@@ -145,9 +145,9 @@ public class GuideModel : UWindowNode
         }
     }
 
-    void StartTigger(GuideTrigger tigger)
+    void StartTrigger(GuideTrigger trigger)
     {
-        GuideTrigger[] triggers = tigger.GetComponents<GuideTrigger>();
+        GuideTrigger[] triggers = trigger.GetComponents<GuideTrigger>();
         if (triggers != null)
         {
             foreach (GuideTrigger t in triggers)

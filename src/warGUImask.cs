@@ -3,11 +3,11 @@ using UnityEngine;
 // The GUI mask over the screen, with its hint text.
 public class warGUImask : MonoBehaviour
 {
-	public static warGUImask Instace;
+	public static warGUImask Instance;
 	public UILabel hintText;
 
 	void Awake()
 	{
-		Instace = this;
+		Instance = this;
 	}
 }

@@ -41,7 +41,7 @@ public class MonsterAttribute : RoleAttributeBase
 	}
 
 	// The monster got through to the guarded target: it is spent there.
-	public void OnCorssTargetPosition()
+	public void OnCrossTargetPosition()
 	{
 		m_Crossed = true;
 		Invoke("OnCrossSpent", 0f);

@@ -63,15 +63,15 @@ public class MonsterSpawnTF : MonsterSpawn {
 		ArrayList ret = new ArrayList();
 		for (int i = 0; i < m_MonsterPrefab.Length; ++ i)
 		{
-			MonsterAttribute m_MonsterAttribute = m_MonsterPrefab[i].GetComponent<MonsterAttribute>();
+			MonsterAttribute monsterAttribute = m_MonsterPrefab[i].GetComponent<MonsterAttribute>();
 			
-			if (m_MonsterAttribute != null)
+			if (monsterAttribute != null)
 			{
-                if(ret.Contains((int)m_MonsterAttribute.m_MonsterPrefabID))
+                if(ret.Contains((int)monsterAttribute.m_MonsterPrefabID))
                 {
                     continue;
                 }
-                ret.Add((int)m_MonsterAttribute.m_MonsterPrefabID);
+                ret.Add((int)monsterAttribute.m_MonsterPrefabID);
 				
 			}
 		}
@@ -150,9 +150,9 @@ public class MonsterSpawnTF : MonsterSpawn {
     /// </summary>
     public static float GetDifficultyModeUpgrade(string difficultyMode)
     {
-        GameValueDefine.PVE_DIFFICULTY_MODE partten = (GameValueDefine.PVE_DIFFICULTY_MODE)System.Enum.Parse(typeof(GameValueDefine.PVE_DIFFICULTY_MODE), difficultyMode);
+        GameValueDefine.PVE_DIFFICULTY_MODE mode = (GameValueDefine.PVE_DIFFICULTY_MODE)System.Enum.Parse(typeof(GameValueDefine.PVE_DIFFICULTY_MODE), difficultyMode);
 
-        switch (partten)
+        switch (mode)
         {
             case GameValueDefine.PVE_DIFFICULTY_MODE.EASY:
                 return 1f;
@@ -180,19 +180,19 @@ public class MonsterSpawnTF : MonsterSpawn {
                 {
                     group.DestroyGroup();
                     m_MonsterGroups.Remove(roleInfo.m_GroupID);
-                    foreach (TrapGridComponent trapGird in this.m_TrapGirds)
+                    foreach (TrapGridComponent trapGrid in this.m_TrapGirds)
                     {
-                        if (trapGird != null)
-                            trapGird.DestroyGroup(roleInfo.m_GroupID);
+                        if (trapGrid != null)
+                            trapGrid.DestroyGroup(roleInfo.m_GroupID);
                     }
                 }
             }
             else
             {
-                foreach (TrapGridComponent trapGird in this.m_TrapGirds)
+                foreach (TrapGridComponent trapGrid in this.m_TrapGirds)
                 {
-                    if (trapGird != null)
-                        trapGird.DestroyGroup(roleInfo.m_GroupID);
+                    if (trapGrid != null)
+                        trapGrid.DestroyGroup(roleInfo.m_GroupID);
                 }
             }
         }
@@ -385,11 +385,10 @@ public class MonsterSpawnTF : MonsterSpawn {
 			}
 			// 刷怪
 			if (monsterGroup != null) {
-				GameObject monster = null;
-				monster = (GameObject)Spawner_c.Spawn (GetMonsterPrefabWithName (monsterPrefabName), pos, transform.rotation);
+				GameObject monster = (GameObject)Spawner_c.Spawn (GetMonsterPrefabWithName (monsterPrefabName), pos, transform.rotation);
 				// 启用行动组件
 				try{
-					((Locomotion_Base)monster.GetComponent<Locomotion_Base> ()).enabled = true;
+					monster.GetComponent<Locomotion_Base> ().enabled = true;
 				}catch{
 					UnityEngine.Debug.LogWarning ("There was no Locomotion Component in the Monster!" + monster.name);
 				}
@@ -632,12 +631,12 @@ public class MonsterSpawnTF : MonsterSpawn {
             {
                 m_CurSpawnMonsterInfoIndex = wavId;
             }
-            List<SpawnMonsterInfo> smwav = m_MapSpawnMonsterInfo.GetSpawnMonsterInfos((int)m_DifficultyMode, m_CurSpawnMonsterInfoIndex);
+            List<SpawnMonsterInfo> waveInfos = m_MapSpawnMonsterInfo.GetSpawnMonsterInfos((int)m_DifficultyMode, m_CurSpawnMonsterInfoIndex);
 
             while (m_Spawning)
             {
                 SpawnMonsterInfo smLast = null;
-                foreach (SpawnMonsterInfo smi in smwav)
+                foreach (SpawnMonsterInfo smi in waveInfos)
                 {
                     // The pre-increment counts the rounds from 1 to SpawnCount. Resetting the
                     // counter to 0 afterwards lets the next entry start counting fresh.

@@ -18,17 +18,17 @@ public class MonsterTargetPosition : MonoBehaviour {
     /// </summary>
     public static List<MonsterTargetPosition> insts = new List<MonsterTargetPosition>();
 
-    private TriggerEnterEvent OnRoleTirggerEnter;
+    private TriggerEnterEvent OnRoleTriggerEnter;
     #endregion
 
     public void AddTriggerEnterEvent(TriggerEnterEvent roleTriggerEnter)
     {
-        OnRoleTirggerEnter += roleTriggerEnter;
+        OnRoleTriggerEnter += roleTriggerEnter;
     }
     
     public void DecTriggerEnterEvent(TriggerEnterEvent roleTriggerEnter)
     {
-        OnRoleTirggerEnter -= roleTriggerEnter;
+        OnRoleTriggerEnter -= roleTriggerEnter;
     }
 
     public static List<MonsterTargetPosition> Instances
@@ -107,9 +107,9 @@ public class MonsterTargetPosition : MonoBehaviour {
             }
            
         }
-        if (OnRoleTirggerEnter != null)
+        if (OnRoleTriggerEnter != null)
         {
-            OnRoleTirggerEnter(role);
+            OnRoleTriggerEnter(role);
         }
 
         MonsterAttribute monster = other.collider.gameObject.GetComponent<MonsterAttribute>();
@@ -306,7 +306,7 @@ public class MonsterTargetPosition : MonoBehaviour {
     {
         if (monster)
         {
-            monster.OnCorssTargetPosition();
+            monster.OnCrossTargetPosition();
             // Each crossing monster takes its monsterTypeReduceHp, cast to an int, off the guard
             // HP shown in the UI.
             int guardCurHp = warGUIcentre.Instance._watchmenHpCurValue - (int)monster.monsterTypeReduceHp;

@@ -345,10 +345,10 @@ public class AIOfCharacter : UnityEngine.MonoBehaviour
                 {
                     if (re.IsDead() == false && CanSeeTarget(re))
                     {
-                        float temp = (re.transform.position - transform.position).magnitude;
-                        if (temp < dis)
+                        float distance = (re.transform.position - transform.position).magnitude;
+                        if (distance < dis)
                         {
-                            dis = temp;
+                            dis = distance;
                             target = re;
                         }
                     }
@@ -415,14 +415,14 @@ public class AIOfCharacter : UnityEngine.MonoBehaviour
     void DecisionMaking()
     {
         Strategy key = CurrentDecision;
-        int dis = 0;
+        int maxScore = 0;
         foreach (KeyValuePair<Strategy, int> pair in MessageOfEnvironment)
         {
             // Ties keep the first key in enumeration order; if no score is positive the current
             // decision is kept.
-            if(pair.Value > dis)
+            if(pair.Value > maxScore)
             {
-                dis = pair.Value;
+                maxScore = pair.Value;
                 key = pair.Key;
             }
         }

@@ -8,7 +8,7 @@ using System.Collections;
 public class AutoFighting : MonoBehaviour
 {
 
-    bool CanUserSkill = true;
+    bool CanUseSkill = true;
 
 
     private RoleAttributeBase CurrentTarget;
@@ -44,9 +44,9 @@ public class AutoFighting : MonoBehaviour
     }
 
 
-    void RestSkill()
+    void ResetSkill()
     {
-        CanUserSkill = true;
+        CanUseSkill = true;
     }
 
 
@@ -65,12 +65,12 @@ public class AutoFighting : MonoBehaviour
         {
             // At most one random skill every 10 seconds, and only within 10 units; otherwise a
             // basic hit with a 0.2s press.
-            if (CanUserSkill && (CurrentTarget.transform.position - transform.position).magnitude < 10)
+            if (CanUseSkill && (CurrentTarget.transform.position - transform.position).magnitude < 10)
             {
-                CanUserSkill = false;
+                CanUseSkill = false;
                 // Picks a skill slot 0, 1 or 2; the upper bound of Range is exclusive.
                 roleSkillControl.OnKeyShortCutDown(UnityEngine.Random.Range(0, 3));
-                Invoke("RestSkill", 10);
+                Invoke("ResetSkill", 10);
             }
             else
             {

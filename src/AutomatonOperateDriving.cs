@@ -52,7 +52,7 @@ public class AutomatonOperateDriving : MonoBehaviour
         Ra = GetComponent<RoleAttribute>();
     }
 
-    Quaternion LastRoation = Quaternion.identity;
+    Quaternion LastRotation = Quaternion.identity;
     Vector3 LastPosition;
     //每自动的时候的同步
     void Update()
@@ -60,11 +60,11 @@ public class AutomatonOperateDriving : MonoBehaviour
         if (Ra.RobotIsMine())
         {
             // A move without a turn is sent too, since the message carries the position.
-            if (LastRoation != transform.rotation || LastPosition != transform.position)
+            if (LastRotation != transform.rotation || LastPosition != transform.position)
             {
                 if (!m_IsSendTurn)
                 {
-                    m_IsSendTurn = true; ;
+                    m_IsSendTurn = true;
                     // Sends at most once every 0.2 seconds while the rotation or position keeps changing.
                     Invoke("ResetSendTurn", 0.2f);
                     if (PlayerMesh != null)
@@ -83,7 +83,7 @@ public class AutomatonOperateDriving : MonoBehaviour
                         this.RPC("RPC_OnDirectionInputChanged", RPCMode.Others, (int)(value * 10000), transform.position, transform.rotation);
                         // Only what was sent counts as handled, so a change during the wait goes
                         // out after it.
-                        LastRoation = transform.rotation;
+                        LastRotation = transform.rotation;
                         LastPosition = transform.position;
                     }
                     else

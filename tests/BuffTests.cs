@@ -3,7 +3,7 @@ using UnityEngine;
 using StaticData;
 using Xunit;
 
-// Job J7: the buffs skill hits put on a role, carried for their time, with their effects and contents.
+// The buffs skill hits put on a role, carried for their time, with their effects and contents.
 public class BuffTests
 {
 	SkillTests s = new SkillTests();
@@ -17,7 +17,7 @@ public class BuffTests
 	void Add(BuffIDs id, float time) { buffs.AddBuff(id, time, s.role, null); }
 
 	[Fact]
-	public void J7_AHitPutsTheSkillsSlowingBuffOnTheTargetForItsTime()
+	public void AHitPutsTheSkillsSlowingBuffOnTheTargetForItsTime()
 	{
 		RS_StrongArrowsShot shot = s.role.gameObject.AddComponent<RS_StrongArrowsShot>();
 		shot.buffcdTime = 2;

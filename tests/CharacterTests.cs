@@ -2,7 +2,7 @@ using UnityEngine;
 using StaticData;
 using Xunit;
 
-// Jobs J8 (AI companion), J9 (automaton sync), J10 (arrow tip).
+// The AI companion, the automaton sync and the arrow tip.
 public class CharacterTests
 {
 	public CharacterTests()
@@ -75,7 +75,7 @@ public class CharacterTests
 	}
 
 	[Fact]
-	public void J8_CompanionFightsAnEnemyInItsSensorAndPatrolsAfterItsDeath()
+	public void CompanionFightsAnEnemyInItsSensorAndPatrolsAfterItsDeath()
 	{
 		AIOfCharacter ai = Companion();
 		Engine.Run(4.5f);
@@ -95,7 +95,7 @@ public class CharacterTests
 	}
 
 	[Fact]
-	public void J8_CompanionWithAMasterStaysAroundItAndDeathResetsItsState()
+	public void CompanionWithAMasterStaysAroundItAndDeathResetsItsState()
 	{
 		RoleAttributeBase master = Role("Master", new Vector3(20, 0, 0), PlayerCamp.playerCamp.PC_Red);
 		AIOfCharacter ai = Companion(master);
@@ -113,7 +113,7 @@ public class CharacterTests
 	// AutoFighting turns to a new target; after the fight one patrol runs: near its master it moves
 	// after one in five rests of actInterval (two patrols moved three times as often).
 	[Fact]
-	public void J8_AutoFightingFollowsTheTargetAndOnePatrolRunsAfterTheFight()
+	public void AutoFightingFollowsTheTargetAndOnePatrolRunsAfterTheFight()
 	{
 		RoleAttributeBase master = Role("Master", new Vector3(20, 0, 0), PlayerCamp.playerCamp.PC_Red);
 		AIOfCharacter ai = Companion(master);
@@ -145,7 +145,7 @@ public class CharacterTests
 	[Theory]
 	[InlineData(8, true)]
 	[InlineData(12, false)]
-	public void J8_TargetIsKeptWhileVisibleAliveAndNear(float distance, bool kept)
+	public void TargetIsKeptWhileVisibleAliveAndNear(float distance, bool kept)
 	{
 		AIOfCharacter ai = Companion();
 		RoleAttributeBase first = Enter(ai, new Vector3(0, 0, 5));
@@ -159,7 +159,7 @@ public class CharacterTests
 	// Enemies 100 or farther and dead ones are not chosen, destroyed ones leave the list; friends go to
 	// FriendInCollider, and a trigger exit forgets a role.
 	[Fact]
-	public void J8_SensorListsAndEnemyChoice()
+	public void SensorListsAndEnemyChoice()
 	{
 		AIOfCharacter ai = Companion();
 		RoleAttributeBase far = Enter(ai, new Vector3(100, 0, 0));
@@ -181,7 +181,7 @@ public class CharacterTests
 	[Theory]
 	[InlineData(1, 2f)]
 	[InlineData(2, 3f)]
-	public void J8_SetModeIndexesTheModeArrays(int mode, float expected)
+	public void SetModeIndexesTheModeArrays(int mode, float expected)
 	{
 		AIOfCharacter ai = Companion();
 		AutoFighting af = ai.GetComponent<AutoFighting>();
@@ -214,7 +214,7 @@ public class CharacterTests
 	}
 
 	[Fact]
-	public void J9_OwnerSendsItsTurnAndARemoteCopyEasesToTheReceivedValues()
+	public void OwnerSendsItsTurnAndARemoteCopyEasesToTheReceivedValues()
 	{
 		GameObject mine, remote;
 		GameServer server = Online(out mine, out remote);
@@ -235,7 +235,7 @@ public class CharacterTests
 	}
 
 	[Fact]
-	public void J9_TurnIsSentAtMostEvery02Seconds()
+	public void TurnIsSentAtMostEvery02Seconds()
 	{
 		GameObject mine, remote;
 		GameServer server = Online(out mine, out remote);
@@ -255,7 +255,7 @@ public class CharacterTests
 	}
 
 	[Fact]
-	public void J10_ArrowTipIsHiddenUntilShownThenFacesItsTargetHorizontally()
+	public void ArrowTipIsHiddenUntilShownThenFacesItsTargetHorizontally()
 	{
 		RoleAttribute player = (RoleAttribute)Role("Player", Vector3.zero, PlayerCamp.playerCamp.PC_Red);
 		GameObject arrow = new GameObject("ArrowTip");

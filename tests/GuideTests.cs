@@ -4,7 +4,7 @@ using UnityEngine;
 using Xunit;
 using TS = TaskItem.TaskItemState;
 
-// Jobs J13 (guide loader), J14 (guide stage), J15 (guide steps).
+// The guide loader, its stages and their steps.
 public class GuideTests
 {
 	GuideModel m;
@@ -57,7 +57,7 @@ public class GuideTests
 	}
 
 	[Fact]
-	public void J13_LoaderStartsStagesFromPrefabsAndBundles()
+	public void LoaderStartsStagesFromPrefabsAndBundles()
 	{
 		AssetBundle.Register("guide/s1_prefab.unity3d", Stage("S1", 100).gameObject);
 		AssetBundle.Register("guide/one_prefab.unity3d", Stage("One", 100).gameObject);
@@ -103,7 +103,7 @@ public class GuideTests
 	}
 
 	[Fact]
-	public void J14_StepsRunInOrderAndTheLastStartsTheNextStage()
+	public void StepsRunInOrderAndTheLastStartsTheNextStage()
 	{
 		GuideModel st = Stage("St", 1, 1, 1);
 		GuideTimerTrigger other = st.m_GuideTriggers[1].gameObject.AddComponent<GuideTimerTrigger>();
@@ -274,7 +274,7 @@ public class GuideTests
 	}
 
 	[Fact]
-	public void J15_LevelLoadedAndPveStartStepsEndOnLoginAndRacePanelClose()
+	public void LevelLoadedAndPveStartStepsEndOnLoginAndRacePanelClose()
 	{
 		Scene();
 		Step<GuideLevelLoadedTrigger>().showCtrl = true;
@@ -299,7 +299,7 @@ public class GuideTests
 	}
 
 	[Fact]
-	public void J15_GkeyAndRoleChangStepsFollowTheSpawnAndWaves()
+	public void GkeyAndRoleChangStepsFollowTheSpawnAndWaves()
 	{
 		Scene();
 		Step<GuideGkey>();
@@ -335,7 +335,7 @@ public class GuideTests
 	}
 
 	[Fact]
-	public void J15_GuardAreaStepsEndWhenTheLocalRoleEnters()
+	public void GuardAreaStepsEndWhenTheLocalRoleEnters()
 	{
 		Scene();
 		Step<GuideGuardianAngelsTrigger>();
@@ -355,7 +355,7 @@ public class GuideTests
 	}
 
 	[Fact]
-	public void J15_TimedStepsEndAfterTheirTime()
+	public void TimedStepsEndAfterTheirTime()
 	{
 		Scene();
 		GuideHintListen hl = Step<GuideHintListen>();
@@ -409,7 +409,7 @@ public class GuideTests
 	}
 
 	[Fact]
-	public void J15_SingleGuideStartsAfterTheBattleGuideUntilItsOwnBit()
+	public void SingleGuideStartsAfterTheBattleGuideUntilItsOwnBit()
 	{
 		Assert.True(SingleStarts(1));
 		Assert.False(SingleStarts(3));
@@ -418,7 +418,7 @@ public class GuideTests
 	}
 
 	[Fact]
-	public void J15_FightScoreTotalsReachThePvpPanel()
+	public void FightScoreTotalsReachThePvpPanel()
 	{
 		Scene();
 		GuideFightScore fs = new GameObject("GuideFightScore").AddComponent<GuideFightScore>();

@@ -21,7 +21,7 @@ public class MaskProbe : UWindowNode
 	void Collider(bool show) { heard = "collider"; parentShown = parent.activeSelf; }
 }
 
-// Jobs J16-J20: the lobby's map tiles, difficulty panels, unlock effect, close button and background thread.
+// The lobby's map tiles, difficulty panels, unlock effect, close button and background thread.
 public class LobbyTests
 {
 	GameServer server = new GameServer();
@@ -104,7 +104,7 @@ public class LobbyTests
 	}
 
 	[Fact]
-	public void J16_TileShowsUnlockDataAndClickSelectsIt()
+	public void TileShowsUnlockDataAndClickSelectsIt()
 	{
 		Unlock(1, 3, 2, 1); Unlock(2, 1);
 		PveModelInfo easy = Panel(DM.EASY), hard = Panel(DM.HARD);
@@ -122,7 +122,7 @@ public class LobbyTests
 	}
 
 	[Fact]
-	public void J17_TowerStartSavesChoiceSendsCreateRoomAndButtonsFollowEvents()
+	public void TowerStartSavesChoiceSendsCreateRoomAndButtonsFollowEvents()
 	{
 		Online();
 		Unlock(1, 3, 2);
@@ -148,7 +148,7 @@ public class LobbyTests
 	}
 
 	[Fact]
-	public void J17_InstanceShowsAwardsAndNeededPropAndCreatesInstanceRoom()
+	public void InstanceShowsAwardsAndNeededPropAndCreatesInstanceRoom()
 	{
 		Online();
 		Unlock(101, 2, 1);
@@ -167,7 +167,7 @@ public class LobbyTests
 	}
 
 	[Fact]
-	public void J18_UnlockEffectShowsOverTileThenHidesAfterParticleTime()
+	public void UnlockEffectShowsOverTileThenHidesAfterParticleTime()
 	{
 		PveOpenCheckPointEffece e = Effect();
 		GameObject tile = Obj(root, "tile", true);
@@ -182,7 +182,7 @@ public class LobbyTests
 	}
 
 	[Fact]
-	public void J19_CloseSendsMaskEventThenHidesOrPoolsParent()
+	public void CloseSendsMaskEventThenHidesOrPoolsParent()
 	{
 		GameObject parent = Obj(root, "popup", true);
 		MaskProbe probe = Add<MaskProbe>(root, "probe", true);
@@ -200,7 +200,7 @@ public class LobbyTests
 	}
 
 	[Fact]
-	public void J20_RunThreadRunsActionOnBackgroundThread()
+	public void RunThreadRunsActionOnBackgroundThread()
 	{
 		Thread ran = null;
 		bool background = false;

@@ -6,7 +6,7 @@ using StaticData;
 using Game.Protocol;
 using Xunit;
 
-// Jobs J1-J6: the skill set, the fire and shortcut keys, the server's skill messages, skill hits, per-skill rules.
+// The skill set, the fire and shortcut keys, the server's skill messages, skill hits, per-skill rules.
 public class SkillTests : IDisposable
 {
 	public void Dispose() { Assert.Empty(Engine.Exceptions.Select(e => e.ToString())); }// the engine logs what game code throws: none may
@@ -75,7 +75,7 @@ public class SkillTests : IDisposable
 	ServerMessage Sent(string name) { return server.Received.Single(m => m.name == name); }
 
 	[Fact]
-	public void J1_InitMapsTheIdsToTheirSkillsAndGivesTheLocalPlayerTheKeys()
+	public void InitMapsTheIdsToTheirSkillsAndGivesTheLocalPlayerTheKeys()
 	{
 		Scene();
 		Init();
@@ -105,7 +105,7 @@ public class SkillTests : IDisposable
 	}
 
 	[Fact]
-	public void J2_FireKeyFiresTheDefaultSkillAndAgainAfterEachCooldownWhileHeld()
+	public void FireKeyFiresTheDefaultSkillAndAgainAfterEachCooldownWhileHeld()
 	{
 		Scene();
 		Init();
@@ -153,7 +153,7 @@ public class SkillTests : IDisposable
 	}
 
 	[Fact]
-	public void J3_ShortcutKeyUsesItsSkillThenTheMainSkillIsBack()
+	public void ShortcutKeyUsesItsSkillThenTheMainSkillIsBack()
 	{
 		Scene();
 		Init();
@@ -199,7 +199,7 @@ public class SkillTests : IDisposable
 	}
 
 	[Fact]
-	public void J4_ServerAddSkillFillsTheAngerSlotAndTheGuiList_DelSkillEmptiesTheGuiSlot()
+	public void ServerAddSkillFillsTheAngerSlotAndTheGuiList_DelSkillEmptiesTheGuiSlot()
 	{
 		Scene(online: true);
 		Init();
@@ -270,7 +270,7 @@ public class SkillTests : IDisposable
 	}
 
 	[Fact]
-	public void J5_SkillHitLowersTheTargetsHpHere()
+	public void SkillHitLowersTheTargetsHpHere()
 	{
 		Scene();
 		Init();
@@ -312,7 +312,7 @@ public class SkillTests : IDisposable
 	}
 
 	[Fact]
-	public void J6_BeautLifesHitHeals_StuffCutsBonusDamagesCooldownTo80Percent()
+	public void BeautLifesHitHeals_StuffCutsBonusDamagesCooldownTo80Percent()
 	{
 		Scene();
 		Init();

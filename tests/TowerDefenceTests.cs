@@ -7,7 +7,7 @@ using Object = UnityEngine.Object;
 using StaticData;
 using Xunit;
 
-// Jobs J11 (waves) and J12 (guard area) in the example's tower-defence scene.
+// The waves and the guard area in the example's tower-defence scene.
 public class TowerDefenceTests : IDisposable
 {
 	TowerDefenceScene m_Scene;
@@ -70,7 +70,7 @@ public class TowerDefenceTests : IDisposable
 	}
 
 	[Fact]
-	public void J11_StartMakesTheWave_KillsBringTheNextWave_LastWaveKillsEndTheGame()
+	public void StartMakesTheWave_KillsBringTheNextWave_LastWaveKillsEndTheGame()
 	{
 		MonsterSpawnTF spawn = Start();
 		int notices = 0;
@@ -110,7 +110,7 @@ public class TowerDefenceTests : IDisposable
 	}
 
 	[Fact]
-	public void J12_GuardAreaHealsRoles_CrossingMonstersCostGuardHp_ZeroEndsTheGameOnce()
+	public void GuardAreaHealsRoles_CrossingMonstersCostGuardHp_ZeroEndsTheGameOnce()
 	{
 		Start();
 		RoleAttribute player = m_Scene.player.GetComponent<RoleAttribute>();
